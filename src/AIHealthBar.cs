@@ -1,0 +1,11 @@
+using PririLix.Core.UI;
+using PririLix.Messages;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Has no members, so adding it to an object changes nothing.
+/// </summary>
+public class AIHealthBar : MonoBehaviour
+{
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace PririLix.Core.Modules.FightModule
+{
+	/// <summary>Fight module, controller.</summary>
+	public class FightModule : MonoBehaviour
+	{
+
+	}
+}

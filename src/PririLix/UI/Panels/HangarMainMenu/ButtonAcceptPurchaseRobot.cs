@@ -1,0 +1,22 @@
+using PririLix.BaseClasses;
+
+namespace PririLix.UI.Panels.HangarMainMenu
+{
+	/// <summary>
+	/// Confirms a pending robot purchase; SetUnblock(true) keeps it usable.
+	/// </summary>
+	public class ButtonAcceptPurchaseRobot : BaseNavigateButton<PanelHangarMainMenu>
+	{
+		#region Initialize
+
+		protected override void Initialize(BasePanel panel)
+		{
+			base.Initialize(panel);
+			SetUnblock(true);
+
+			isInitialized = true;
+		}
+
+		#endregion
+	}
+}

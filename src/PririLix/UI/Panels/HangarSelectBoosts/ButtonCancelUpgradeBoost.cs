@@ -1,0 +1,19 @@
+using PririLix.BaseClasses;
+
+namespace PririLix.UI.Panels.HangarSelectBoosts
+{
+
+    /// <summary>
+    /// Cancel button of the boost upgrade window, unblocked from the start.
+    /// </summary>
+    public class ButtonCancelUpgradeBoost : BaseNavigateButton<PanelHangarSelectBoosts>
+    {
+        protected override void Initialize(BasePanel panel)
+        {
+            base.Initialize(panel);
+            SetUnblock(true);
+            isInitialized = true;
+        }
+    }
+
+}

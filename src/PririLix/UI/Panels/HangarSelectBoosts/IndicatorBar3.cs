@@ -1,0 +1,14 @@
+using PririLix.BaseClasses;
+using PririLix.Core.Modules;
+using PririLix.Core.Loaders;
+using PririLix.Core.Configs;
+
+namespace PririLix.UI.Panels.HangarSelectBoosts
+{
+	/// <summary>
+	/// Horizontal progress bar on the boosts panel; all behaviour comes from the base class.
+	/// </summary>
+	public class IndicatorBar3 : HorizontalProgressBar<PanelHangarSelectBoosts>
+	{
+    }
+}

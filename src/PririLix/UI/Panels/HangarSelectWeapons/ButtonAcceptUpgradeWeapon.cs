@@ -1,0 +1,22 @@
+using PririLix.BaseClasses;
+using PririLix.Core.Modules;
+using UnityEngine;
+
+namespace PririLix.UI.Panels.HangarSelectWeapons
+{
+
+    /// <summary>
+    /// Confirms the weapon upgrade; unblocked at start.
+    /// </summary>
+    public class ButtonAcceptUpgradeWeapon : BaseNavigateButton<PanelHangarSelectWeapons>
+    {
+        protected override void Initialize(BasePanel panel)
+        {
+            base.Initialize(panel);
+
+            SetUnblock(true);
+
+            isInitialized = true;
+        }
+    }
+}

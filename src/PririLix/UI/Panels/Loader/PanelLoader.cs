@@ -1,0 +1,18 @@
+using PririLix.BaseClasses;
+using PririLix.Core.Common;
+using PririLix.Core.Modules;
+using PririLix.Factories;
+using UnityEngine;
+
+namespace PririLix.UI.Panels.Loader
+{
+	/// <summary>
+	/// Loader panel with no behaviour beyond BasePanel.
+	/// </summary>
+	public class PanelLoader : BasePanel
+	{
+		public PanelLoader ()
+		{
+		}
+	}
+}
