@@ -1,5 +1,5 @@
 using PririLix.Messages;
-using PririLix.Messages.Player;
+using static PririLix.Messages.Player;
 using System;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using PririLix.Core.UI;
 using PririLix.Messages;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,6 +1,4 @@
-using PririLix.Core.Events.AssetCache;
 using PririLix.Core.Modules;
-using PririLix.Core.Modules.Managers;
 using PririLix.Core.Modules.Settings;
 using System.Collections.Generic;
 using System.Linq;

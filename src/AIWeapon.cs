@@ -1,6 +1,6 @@
 using PririLix.Core.Modules;
 using PririLix.Messages;
-using PririLix.Messages.Player;
+using static PririLix.Messages.Player;
 using PririLix.Weapons;
 using System;
 using System.Collections;
@@ -425,7 +425,7 @@ public class AIWeapon : MonoBehaviour
                     Vector3 offsetPosition = new Vector3(UnityEngine.Random.Range(-0.3f, 0.3f), UnityEngine.Random.Range(-0.3f, 0.3f), UnityEngine.Random.Range(-0.3f, 0.3f));
                     Quaternion offsetRotation = Quaternion.Euler(new Vector3(UnityEngine.Random.Range(-1f, 1f), UnityEngine.Random.Range(-1f, 1f), UnityEngine.Random.Range(-1f, 1f)));
                     
-                    GameObject go = UnitManager.Spawn("Bot_Ammo_Shotgun", start.transform.position + offsetPosition, start.transform.rotation * offsetRotation, persistent: true);
+                    GameObject go = UnitManager.Spawn("Bot_Ammo_Shotgun", start.transform.position + offsetPosition, start.transform.rotation * offsetRotation, active: true);
                     if (go != null)
                     {
                         go.transform.eulerAngles += new Vector3(0f, angles[i], 0f);
@@ -485,7 +485,7 @@ public class AIWeapon : MonoBehaviour
                 {
                     Quaternion offsetRotation = Quaternion.Euler(new Vector3(UnityEngine.Random.Range(-1f, 1f), UnityEngine.Random.Range(-1f, 1f), UnityEngine.Random.Range(-1f, 1f)));
                     
-                    GameObject go = UnitManager.Spawn("Bot_Ammo_Machinegun", start.transform.position, start.transform.rotation * offsetRotation, persistent: true);
+                    GameObject go = UnitManager.Spawn("Bot_Ammo_Machinegun", start.transform.position, start.transform.rotation * offsetRotation, active: true);
                     if (go != null)
                     {
                         go.GetComponent<Ammo>().Init(_machinegunAmmoDamage);

@@ -24,7 +24,7 @@ public class Ammo : MonoBehaviour
 	{
 		// The pool raises this before despawning any object. OnBeforeDespawn filters for this
 		// projectile.
-		UnitPool.BeforeDespawn.Subscribe(OnBeforeDespawn);
+		PririLix.Messages.UnitPool.BeforeDespawn.Subscribe(OnBeforeDespawn);
 	}
 	/// <summary>
 	/// Runs on every spawn from the pool. It resets the life timer and restarts smoke emission.
@@ -99,7 +99,7 @@ public class Ammo : MonoBehaviour
 
 						}
 
-						GameObject impact = UnitManager.Spawn(impactName, ImpactPosition.position, Quaternion.identity); 						impact.GetComponent<EffectsController>().StartEffects();
+						GameObject impact = UnitManager.Spawn(impactName, ImpactPosition.position, Quaternion.identity, true); 						impact.GetComponent<EffectsController>().StartEffects();
 
 						
 					}
@@ -135,7 +135,7 @@ public class Ammo : MonoBehaviour
 
 								}
 
-								GameObject impact = UnitManager.Spawn(impactName, ImpactPosition.position, Quaternion.identity); 								impact.GetComponent<EffectsController>().StartEffects();
+								GameObject impact = UnitManager.Spawn(impactName, ImpactPosition.position, Quaternion.identity, true); 								impact.GetComponent<EffectsController>().StartEffects();
 							}
 
 						}

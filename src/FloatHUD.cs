@@ -1,5 +1,5 @@
 using PririLix.Core.Modules;
-using PririLix.Messages.UI;
+using static PririLix.Messages.UI;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -11,7 +11,7 @@ public class MinimapElementsModule : Module<PririLix.Player.PlayerModel>
 
     protected override void Awake()
     {
-        Minimap.GetRadarTransform.Subscribe(OnGetRadarTransform);
+        PririLix.Messages.Minimap.GetRadarTransform.Subscribe(OnGetRadarTransform);
         Player.PlayerDestroy.Subscribe(OnPlayerDestroy);
         // The original parent is kept so the elements can go back to it in the hangar or when the
         // robot dies.
@@ -42,9 +42,9 @@ public class MinimapElementsModule : Module<PririLix.Player.PlayerModel>
     {
         // Keeps its own height and copies only the robot's X and Z.
         MinimapElements.transform.position = new Vector3(transform.position.x, MinimapElements.transform.position.y, transform.position.z);
-        if (Minimap.GetCameraDirection.IsEmpty())
+        if (PririLix.Messages.Minimap.GetCameraDirection.IsEmpty())
             return;
-        var dir = Minimap.GetCameraDirection.Request();
+        var dir = PririLix.Messages.Minimap.GetCameraDirection.Request();
         var vec = new Vector3(dir.x, transform.forward.y, dir.z);
         // A zero vector cannot be a forward direction, so the last rotation is kept.
         if (vec != Vector3.zero)
@@ -71,7 +71,7 @@ public class MinimapElementsModule : Module<PririLix.Player.PlayerModel>
 
     private void OnDestroy()
     {
-        Minimap.GetRadarTransform.Unscribe(OnGetRadarTransform);
+        PririLix.Messages.Minimap.GetRadarTransform.Unscribe(OnGetRadarTransform);
         Player.PlayerDestroy.Unscribe(OnPlayerDestroy);
     }
 }

@@ -1,6 +1,5 @@
 using PririLix.Core.Common;
 using PririLix.Core.Modules;
-using PririLix.Factories;
 using UnityEngine;
 
 public class RocketSmoke : MonoBehaviour

@@ -7,7 +7,6 @@ using PririLix.UI.Panels.HangarSelectEquipment;
 using PririLix.UI.Panels.HangarSelectGame;
 using PririLix.UI.Panels.HangarSelectSkin;
 using PririLix.UI.Panels.HangarSelectWeapons;
-using Messages;
 using System;
 
 namespace PririLix
@@ -27,35 +26,35 @@ namespace PririLix
             // gets null.
             if (messageType == typeof(PanelHangarMainMenu))
             {
-                return global::Messages.UI.InitializePanelHangarMainMenu;
+                return Messages.UI.InitializePanelHangarMainMenu;
             }
             if (messageType == typeof(PanelHangarSelectEquipment))
             {
-                return global::Messages.UI.InitializePanelHangarSelectEquipment;
+                return Messages.UI.InitializePanelHangarSelectEquipment;
             }
             if (messageType == typeof(PanelHangarSelectBody))
             {
-                return global::Messages.UI.InitializePanelHangarSelectBody;
+                return Messages.UI.InitializePanelHangarSelectBody;
             }
             if (messageType == typeof(PanelHangarSelectWeapons))
             {
-                return global::Messages.UI.InitializePanelHangarSelectWeapons;
+                return Messages.UI.InitializePanelHangarSelectWeapons;
             }
             if (messageType == typeof(PanelHangarSelectBoosts))
             {
-                return global::Messages.UI.InitializePanelHangarSelectBoosts;
+                return Messages.UI.InitializePanelHangarSelectBoosts;
             }
             if (messageType == typeof(PanelHangarSelectSkin))
             {
-                return global::Messages.UI.InitializePanelHangarSelectSkin;
+                return Messages.UI.InitializePanelHangarSelectSkin;
             }
             if (messageType == typeof(PanelHangarSelectGame))
             {
-                return global::Messages.UI.InitializePanelHangarSelectGame;
+                return Messages.UI.InitializePanelHangarSelectGame;
             }
             if (messageType == typeof(PanelFight))
             {
-                return global::Messages.UI.InitializePanelFight;
+                return Messages.UI.InitializePanelFight;
             }
 
             // Callers that subscribe to the result must handle null, or Awake throws for panel

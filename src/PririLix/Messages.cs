@@ -8,7 +8,7 @@ namespace PririLix
     /// Static registry of message channels shared across modules; every channel is a single static
     /// instance, so all subscribers and senders meet on the same object.
     /// </summary>
-    public static class Messages
+    namespace Messages
     {
         /// <summary>
         /// Boost channels carry the boost's parameters as float arguments.

@@ -1,5 +1,5 @@
 using PririLix.Core.Modules;
-using PririLix.Messages.Player;
+using static PririLix.Messages.Player;
 using UnityEngine;
 
 namespace PririLix.AI

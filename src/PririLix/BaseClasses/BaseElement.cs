@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using PririLix.Core.Common;
 using PririLix.Core.Modules;
-using Messages;
 
 namespace PririLix.BaseClasses
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using PririLix.Core.Modules;
 using PririLix.Data;
-using Messages;
 
 namespace PririLix.BaseClasses
 {

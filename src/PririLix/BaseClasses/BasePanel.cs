@@ -5,7 +5,6 @@ using UnityEngine;
 using PririLix.Core.Modules;
 using PririLix.Data;
 using Object = UnityEngine.Object;
-using Messages;
 
 namespace PririLix.BaseClasses
 {
@@ -154,7 +153,7 @@ namespace PririLix.BaseClasses
             // Отправляем сообщение.
             RefreshPanel.Send();
             // The header is refreshed along with every panel refresh.
-            global::Messages.UI.RefreshHeader.Send();
+            Messages.UI.RefreshHeader.Send();
         }
     }
 }

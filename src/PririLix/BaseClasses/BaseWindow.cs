@@ -1,7 +1,6 @@
 using UnityEngine;
 using PririLix.Core.Modules;
 using PririLix.Data;
-using Messages;
 
 namespace PririLix.BaseClasses
 {

@@ -1,6 +1,6 @@
 using PririLix.Core.Modules;
 using PririLix.Data;
-using Messages.Boosts;
+using static PririLix.Messages.Boosts;
 
 namespace PririLix.Boosts
 {

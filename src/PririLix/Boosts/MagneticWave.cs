@@ -2,7 +2,7 @@ using UnityEngine;
 using PririLix.Core.Common;
 using PririLix.Core.Modules;
 using PririLix.Data;
-using Messages.Boosts;
+using static PririLix.Messages.Boosts;
 
 namespace PririLix.Boosts
 {

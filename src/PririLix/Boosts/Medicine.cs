@@ -1,7 +1,7 @@
 using PririLix.Core.Common;
 using PririLix.Data;
 using PririLix.Core.Modules;
-using Messages.Boosts;
+using static PririLix.Messages.Boosts;
 
 namespace PririLix.Boosts
 {

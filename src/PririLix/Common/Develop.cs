@@ -1,6 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using PririLix.Core.Common.CrossPromotion;
 using PririLix.Core.Modules;
 using PririLix.Data;
 

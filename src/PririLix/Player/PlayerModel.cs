@@ -1,7 +1,7 @@
 using PririLix.Data;
 using PririLix.Tools;
 using UnityEngine;
-using Messages;
+using PririLix.Messages;
 using PririLix.Core;
 using PririLix.Core.Common;
 using PririLix.Core.Modules;
@@ -105,12 +105,12 @@ namespace PririLix.Player
 
             //Подписки
             Main.ChangeGameState.Subscribe(OnChangeGameState);
-            global::Messages.UI.MotionStickData.Subscribe(OnMotionStickData);
-            global::Messages.UI.RotationStickData.Subscribe(OnRotationStickData);
-            Boosts.SpeedUp.Subscribe(OnSpeedUp);
-            Boosts.DamageUp.Subscribe(OnDamageUp);
-            global::Messages.Player.BodyTransform.Subscribe(OnBodyTransform);
-            global::Messages.Player.GetPlayerBodyTransform.Subscribe(OnGetPlayerBodyTransform);
+            Messages.UI.MotionStickData.Subscribe(OnMotionStickData);
+            Messages.UI.RotationStickData.Subscribe(OnRotationStickData);
+            Messages.Boosts.SpeedUp.Subscribe(OnSpeedUp);
+            Messages.Boosts.DamageUp.Subscribe(OnDamageUp);
+            Messages.Player.BodyTransform.Subscribe(OnBodyTransform);
+            Messages.Player.GetPlayerBodyTransform.Subscribe(OnGetPlayerBodyTransform);
 
             //Получение данных с объекта
             WeaponSlot1 = Utils.FindInChildrenByName(gameObject, "Slot1").transform;
@@ -154,7 +154,7 @@ namespace PririLix.Player
             IsInitialize = true;
 
             //Установка брони робота.
-            global::Messages.Player.PlayerArmor.Send(1.0f);
+            Messages.Player.PlayerArmor.Send(1.0f);
 
             LogModule.LogMessage("Инициализация модели робота успешно завершена.");
         }
@@ -171,7 +171,7 @@ namespace PririLix.Player
             {
                 //Устанавливаю оружие по умолчанию
 
-                var weapon1Prefab = global::Messages.Resources.GetWeaponPrefab.Request(1);
+                var weapon1Prefab = Messages.Resources.GetWeaponPrefab.Request(1);
 
                 if (weapon1Prefab == null)
                 {
@@ -181,9 +181,9 @@ namespace PririLix.Player
 
                 // The old weapon is destroyed only after the new prefab is found, so a missing
                 // prefab leaves the current weapon in place.
-                Destroy(Weapon1);
+                Object.Destroy(Weapon1);
 
-                Weapon1 = Instantiate(weapon1Prefab, WeaponSlot1.position, WeaponSlot1.rotation) as GameObject;
+                Weapon1 = Object.Instantiate(weapon1Prefab, WeaponSlot1.position, WeaponSlot1.rotation) as GameObject;
 
                 if (Weapon1 == null)
                 {
@@ -202,7 +202,7 @@ namespace PririLix.Player
 
                 if (_robot.WeaponSlots[0].Weapon.WeaponID != 0)
                 {
-                    var weapon1Prefab = global::Messages.Resources.GetWeaponPrefab.Request(_robot.WeaponSlots[0].Weapon.WeaponID);
+                    var weapon1Prefab = Messages.Resources.GetWeaponPrefab.Request(_robot.WeaponSlots[0].Weapon.WeaponID);
 
                     if (weapon1Prefab == null)
                     {
@@ -210,9 +210,9 @@ namespace PririLix.Player
                         return;
                     }
 
-                    Destroy(Weapon1);
+                    Object.Destroy(Weapon1);
 
-                    Weapon1 = Instantiate(weapon1Prefab, WeaponSlot1.position, WeaponSlot1.rotation) as GameObject;
+                    Weapon1 = Object.Instantiate(weapon1Prefab, WeaponSlot1.position, WeaponSlot1.rotation) as GameObject;
 
                     if (Weapon1 == null)
                     {
@@ -228,7 +228,7 @@ namespace PririLix.Player
                 // here or below.
                 if (_robot.WeaponSlots[1].Weapon.WeaponID != 0)
                 {
-                    var weapon2Prefab = global::Messages.Resources.GetWeaponPrefab.Request(_robot.WeaponSlots[1].Weapon.WeaponID);
+                    var weapon2Prefab = Messages.Resources.GetWeaponPrefab.Request(_robot.WeaponSlots[1].Weapon.WeaponID);
 
                     if (weapon2Prefab == null)
                     {
@@ -236,9 +236,9 @@ namespace PririLix.Player
                         return;
                     }
 
-                    Destroy(Weapon2);
+                    Object.Destroy(Weapon2);
 
-                    Weapon2 = Instantiate(weapon2Prefab, WeaponSlot2.position, WeaponSlot2.rotation) as GameObject;
+                    Weapon2 = Object.Instantiate(weapon2Prefab, WeaponSlot2.position, WeaponSlot2.rotation) as GameObject;
 
                     if (Weapon2 == null)
                     {
@@ -252,7 +252,7 @@ namespace PririLix.Player
 
                 if (_robot.WeaponSlots[2].Weapon.WeaponID != 0)
                 {
-                    var weapon3Prefab = global::Messages.Resources.GetWeaponPrefab.Request(_robot.WeaponSlots[2].Weapon.WeaponID);
+                    var weapon3Prefab = Messages.Resources.GetWeaponPrefab.Request(_robot.WeaponSlots[2].Weapon.WeaponID);
 
                     if (weapon3Prefab == null)
                     {
@@ -260,9 +260,9 @@ namespace PririLix.Player
                         return;
                     }
 
-                    Destroy(Weapon3);
+                    Object.Destroy(Weapon3);
 
-                    Weapon3 = Instantiate(weapon3Prefab, WeaponSlot3.position, WeaponSlot3.rotation) as GameObject;
+                    Weapon3 = Object.Instantiate(weapon3Prefab, WeaponSlot3.position, WeaponSlot3.rotation) as GameObject;
 
                     if (Weapon3 == null)
                     {
@@ -276,7 +276,7 @@ namespace PririLix.Player
 
                 if (_robot.WeaponSlots[3].Weapon.WeaponID != 0)
                 {
-                    var weapon4Prefab = global::Messages.Resources.GetWeaponPrefab.Request(_robot.WeaponSlots[3].Weapon.WeaponID);
+                    var weapon4Prefab = Messages.Resources.GetWeaponPrefab.Request(_robot.WeaponSlots[3].Weapon.WeaponID);
 
                     if (weapon4Prefab == null)
                     {
@@ -284,9 +284,9 @@ namespace PririLix.Player
                         return;
                     }
 
-                    Destroy(Weapon4);
+                    Object.Destroy(Weapon4);
 
-                    Weapon4 = Instantiate(weapon4Prefab, WeaponSlot4.position, WeaponSlot4.rotation) as GameObject;
+                    Weapon4 = Object.Instantiate(weapon4Prefab, WeaponSlot4.position, WeaponSlot4.rotation) as GameObject;
 
                     if (Weapon4 == null)
                     {

@@ -63,11 +63,6 @@ namespace PririLix.Core.Modules
         {
             // Wave rows come from shared settings and may be reused across fights, so their
             // counters are reset before each start.
-            foreach (var botInWave in _wave.Value.BotsInWave)
-            {
-                botInWave.BornBots = 0;
-                botInWave.DestroyedBots = 0;
-            }
             _wave.Value.BornBots = 0;
             _wave.Value.DestroyedBots = 0;
 
@@ -79,10 +74,10 @@ namespace PririLix.Core.Modules
             for (int i = 0; i < startCount; i++)
             {
                 // The delay comes before each spawn, so even the first bot waits one interval.
-                yield return new WaitForSeconds(_wave.Value.TimeIntervalBirthOfBLots);
+                yield return new WaitForSeconds(_wave.Value.PauseBeforeWave);
 
-                var botProfileID = Random.Range(0, _wave.Value.BotsInWave.Count - 1);
-                var botRow = _wave.Value.BotsInWave[botProfileID];
+                var botProfileID = Random.Range(0, _wave.Value.Bots.Count - 1);
+                var botRow = _wave.Value.Bots[botProfileID];
 
                 var botProfile = SettingsModule.BotProfiles.FirstOrDefault((bp) => bp.ProfileID == botRow.ProfileID);
 

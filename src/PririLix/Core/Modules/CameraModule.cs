@@ -1,6 +1,5 @@
 namespace PririLix.Core.Modules {
 	using UnityEngine;
-	using PririLix.Factories;
 
     /// <summary>
     /// Static camera rig built once in Awake: a base object that follows and turns, an offset child

@@ -183,7 +183,7 @@ namespace PririLix.Player.Modules
                 return;
             go.transform.SetParent(transform);
 
-            SoundManager.PlaySound("Sound_Boost_Magnetic_Wave");
+            SoundManager.PlaySound("Sound_Boost_Magnetic_Wave", false);
         }
 
         private void OnDestroy()

@@ -56,11 +56,11 @@ namespace PririLix.Player.Modules
                 return;
             // Only the first touch is read; a LockOnDrag message pauses rotation, for example
             // while another element is dragged.
-            if (Input.touchCount <= 0 || lockOnDrag)
+            if (UnityEngine.Input.touchCount <= 0 || lockOnDrag)
                 return;
 
             // если в меню
-            pointerEventData.position = Input.touches[0].position;
+            pointerEventData.position = UnityEngine.Input.touches[0].position;
             EventSystem.current.RaycastAll(pointerEventData, touchObjects);
             if (touchObjects.Count > 0)
             {
@@ -70,7 +70,7 @@ namespace PririLix.Player.Modules
                         return;
             }
 
-            switch (Input.touches[0].phase)
+            switch (UnityEngine.Input.touches[0].phase)
             {
                 case TouchPhase.Began:      
                     // Starts from the camera's current pitch so the first move does not jump.
@@ -79,9 +79,9 @@ namespace PririLix.Player.Modules
                 case TouchPhase.Moved:
                     rotation = Quaternion.Euler(new Vector3(
                         0f,
-                        transform.eulerAngles.y - Input.touches[0].deltaPosition.x * Time.deltaTime * HorizontalSwipeSensitivity,
+                        transform.eulerAngles.y - UnityEngine.Input.touches[0].deltaPosition.x * Time.deltaTime * HorizontalSwipeSensitivity,
                         0f));
-                    verticalAngle -= Input.touches[0].deltaPosition.y * Time.deltaTime * VerticalSwipeSensitivity;
+                    verticalAngle -= UnityEngine.Input.touches[0].deltaPosition.y * Time.deltaTime * VerticalSwipeSensitivity;
                     // Pitch stays within the inspector limits; min must not exceed max.
                     verticalAngle = Mathf.Clamp(verticalAngle, verticalAngleMin, verticalAngleMax);
                     Messages.Camera.SetCameraEuler.Send(new Vector3(verticalAngle, 0f, 0f));

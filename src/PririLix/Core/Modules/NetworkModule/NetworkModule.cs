@@ -1,5 +1,4 @@
 using PririLix.BaseClasses;
-using PririLix.UI.Panels.DeveloperSettings;
 using UnityEngine;
 
 namespace PririLix.Core.Modules.NetworkModule

@@ -1,4 +1,4 @@
-using PririLix.Messages.UI;
+using static PririLix.Messages.UI;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -2,7 +2,7 @@ using PririLix.BaseClasses;
 using PririLix.Core.Common;
 using PririLix.Core.Modules;
 using PririLix.Messages;
-using PririLix.Messages.Main;
+using static PririLix.Messages.Main;
 using UnityEngine;
 using UnityEngine.UI;
 using Time = UnityEngine.Time;

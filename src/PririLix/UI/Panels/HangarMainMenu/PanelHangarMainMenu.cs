@@ -66,7 +66,7 @@ namespace PririLix.UI.Panels.HangarMainMenu
 					{
 						this.GetElement<WindowPurchaseRobot>().Off();
 						Refresh();
-						SoundManager.PlaySound("Sound_Buy");
+						SoundManager.PlaySound("Sound_Buy", false);
 					}
 					else
 					{
@@ -145,7 +145,7 @@ namespace PririLix.UI.Panels.HangarMainMenu
 				else
 				{
 					SettingsModule.User.Settings.MusicVolume = 0.5f;
-					SoundManager.FadeInMusic("Music_Hangar_Loop", looping: true, volume: SettingsModule.User.Settings.MusicVolume, time: 1f);
+					SoundManager.FadeInMusic("Music_Hangar_Loop", loop: true, volume: SettingsModule.User.Settings.MusicVolume, crossfadeSpeed: 1f);
 					buttonSwitchMusic.Image.color = buttonSwitchMusic.ActiveColor;
 				}
 				SettingsModule.SaveUser();

@@ -1,7 +1,5 @@
 using PririLix.BaseClasses;
 using PririLix.Core.Modules;
-using PririLix.Core.Loaders;
-using PririLix.Core.Configs;
 
 namespace PririLix.UI.Panels.HangarSelectBoosts
 {

@@ -77,19 +77,19 @@ namespace PririLix.UI.Panels.HangarSelectBoosts
                 // row hidden. RefreshHealthUp and RefreshMedicine are never reached from here.
                 switch (User.Boost.Current.BoostID)
                 {
-                    case (int)GameData.Boosts.Lasersight:
+                    case (int)Id.Boost.Lasersight:
                         RefreshLasersight();
                         break;
-                    case (int)GameData.Boosts.MagneticWave:
+                    case (int)Id.Boost.MagneticWave:
                         RefreshMagneticWave();
                         break;
-                    case (int)GameData.Boosts.RocketVolley:
+                    case (int)Id.Boost.RocketVolley:
                         RefreshRocketVolley();
                         break;
-                    case (int)GameData.Boosts.Acceleration:
+                    case (int)Id.Boost.Acceleration:
                         RefreshAcceleration();
                         break;
-                    case (int)GameData.Boosts.Mines:
+                    case (int)Id.Boost.Mines:
                         RefreshMines();
                         break;
                 }

@@ -74,7 +74,7 @@ namespace PririLix.UI.Panels.HangarSelectSkin
         {
             // Escape always leaves to the equipment screen, even while the purchase window is
             // open.
-            if(Input.GetKeyUp(KeyCode.Escape)) Main.NewGameState.Send(GameStates.HangarSelectEquipment);
+            if(UnityEngine.Input.GetKeyUp(KeyCode.Escape)) Main.NewGameState.Send(GameStates.HangarSelectEquipment);
         }
 
 

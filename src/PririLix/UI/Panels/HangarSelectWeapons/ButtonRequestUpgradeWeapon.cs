@@ -1,6 +1,5 @@
 using PririLix.Core.Modules;
 using PririLix.BaseClasses;
-using PririLix.Core.Languages;
 
 namespace PririLix.UI.Panels.HangarSelectWeapons
 {

@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using PririLix.BaseClasses;
 using PririLix.Core.Modules;
-using PririLix.Core.Loaders;
-using PririLix.Core.Languages;
 
 namespace PririLix.UI.Panels.HangarSelectWeapons
 {

@@ -1,7 +1,6 @@
 using PririLix.BaseClasses;
 using PririLix.Core.Common;
 using PririLix.Core.Modules;
-using PririLix.Factories;
 using UnityEngine;
 
 namespace PririLix.UI.Panels.Loader

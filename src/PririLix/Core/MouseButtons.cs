@@ -1,0 +1,12 @@
+namespace PririLix.Core
+{
+    /// <summary>
+    /// Mouse button passed with a click on an object.
+    /// </summary>
+    public enum MouseButtons
+    {
+        LeftButton,
+        RightButton,
+        MiddleButton
+    }
+}

@@ -1,0 +1,9 @@
+namespace PririLix
+{
+    /// <summary>
+    /// Pointer event carried by Messages.UI.PointerEvent.
+    /// </summary>
+    public enum PointerEvents
+    {
+    }
+}
