@@ -204,11 +204,11 @@ namespace UnityEngine
             }
         }
 
-        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius)
+        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier = 0f, ForceMode mode = ForceMode.Force)
         {
             var d = transform.position - explosionPosition;
             if (d.magnitude > explosionRadius) return;
-            AddForce(d.normalized * explosionForce * (1f - d.magnitude / Math.Max(explosionRadius, 1e-3f)), ForceMode.Impulse);
+            AddForce(d.normalized * explosionForce * (1f - d.magnitude / Math.Max(explosionRadius, 1e-3f)), mode);
         }
 
         public void Sleep() { velocity = Vector3.zero; }
