@@ -57,7 +57,8 @@ namespace UnityEngine
             if (parent != null)
             {
                 parent.m_Children.Add(this);
-                if (!parent.gameObject.m_IsAsset) gameObject.m_DontDestroyOnLoad = false;
+                gameObject.m_DontDestroyOnLoad = false;
+                if (parent.gameObject.m_IsAsset) MarkAsset(this);
             }
             if (worldPositionStays)
             {
@@ -66,6 +67,13 @@ namespace UnityEngine
             }
             var isActive = gameObject.activeInHierarchy;
             if (wasActive != isActive) EngineLoop.ActiveChanged(gameObject, isActive);
+        }
+
+        /// <summary>A child put under a prefab asset becomes part of the asset.</summary>
+        static void MarkAsset(Transform t)
+        {
+            t.gameObject.m_IsAsset = true;
+            foreach (var c in t.m_Children) MarkAsset(c);
         }
 
         public int GetSiblingIndex() { return m_Parent == null ? 0 : m_Parent.m_Children.IndexOf(this); }

@@ -1,0 +1,7 @@
+namespace PririLix.Host
+{
+    public static class BattleScene
+    {
+        public static void Build(int sceneId) { }
+    }
+}

@@ -1,0 +1,7 @@
+namespace PririLix.Host
+{
+    public static class HangarScene
+    {
+        public static void Build() { }
+    }
+}
