@@ -49,6 +49,8 @@ namespace UnityEngine
 
         public void SetParent(Transform parent, bool worldPositionStays)
         {
+            // The tree has no loops: a transform can't go under itself or one of its children.
+            if (parent != null && parent.IsChildOf(this)) return;
             var pos = position;
             var rot = rotation;
             var wasActive = gameObject.activeInHierarchy;

@@ -87,7 +87,7 @@ namespace PririLix.Core.Modules
             _stateMachine.Change(GameStates.LoadHangar);
 
             QualitySettings.SetQualityLevel(SettingsModule.User.Settings.QualityLevel, true);
-            SoundManager.Volume("Hangar_Loop_Music", SettingsModule.User.Settings.MusicVolume);
+            SoundManager.Volume("Music_Hangar_Loop", SettingsModule.User.Settings.MusicVolume);
 
             // Remembered so the hangar can detect a level-up after returning from battle.
             _currentLevel = SettingsModule.User.Level;
