@@ -167,7 +167,8 @@ namespace PririLix.Host
                 output.WriteLine("  " + panel.GetType().Name + ": " + string.Join(" | ", texts));
             }
             var user = SettingsModule.User;
-            output.WriteLine("level " + user.Level + ", gold " + user.Gold + ", silver " + user.Silver + ", experience " + user.Experience);
+            output.WriteLine("level " + user.Level + ", gold " + user.Gold + ", silver " + user.Silver + ", experience " + user.Experience
+                + ", graphics " + user.Settings.QualityLevel + ", music " + user.Settings.MusicVolume.ToString(CultureInfo.InvariantCulture));
             var robotRow = user.Robot.Current;
             if (robotRow == null) return;
             output.WriteLine("robot " + robotRow.Name + ", body " + robotRow.Body.Name + " (modification " + robotRow.Body.ModificationLevel + "), skin " + robotRow.Skin.SkinID);
