@@ -922,7 +922,7 @@ namespace PririLix.Data
 			public SubSkin(UserData user) { this.user = user; }
 
 			public SkinRow Current { get {
-					foreach (SkinRow skin in user.Skins) {
+					foreach (SkinRow skin in user.Robot.Skins) {
 						if (skin.IsActive) {
 							return skin;
 						}
@@ -938,7 +938,7 @@ namespace PririLix.Data
 				try {
 					lastActiveSkin = user.Skin.Current;
 
-					foreach (SkinRow skin in user.Skins) {
+					foreach (SkinRow skin in user.Robot.Skins) {
 						skin.IsActive = (skin == _skin);
 					}
 

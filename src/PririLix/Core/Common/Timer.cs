@@ -13,7 +13,7 @@ namespace PririLix.Core.Common
         /// Goes from 0 toward 1 while the timer runs. For example, after Start(2) and 0.5 s
         /// elapsed, 1 - 1.5/2 = 0.25.
         /// </summary>
-        public float Value { get { return time >= 0 ? 1f - currentTime / time : 0f; } }
+        public float Value { get { return time > 0 ? 1f - currentTime / time : 0f; } }
 
         public bool IsTime(float deltaTime)
         {

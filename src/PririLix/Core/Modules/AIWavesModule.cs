@@ -75,8 +75,9 @@ namespace PririLix.Core.Modules
             {
                 // The delay comes before each spawn, so even the first bot waits one interval.
                 yield return new WaitForSeconds(_wave.Value.PauseBeforeWave);
+                if (i == 0) Messages.Waves.StartWave.Send(_wave.Value.WaveID);
 
-                var botProfileID = Random.Range(0, _wave.Value.Bots.Count - 1);
+                var botProfileID = Random.Range(0, _wave.Value.Bots.Count);
                 var botRow = _wave.Value.Bots[botProfileID];
 
                 var botProfile = SettingsModule.BotProfiles.FirstOrDefault((bp) => bp.ProfileID == botRow.ProfileID);

@@ -95,8 +95,8 @@ namespace PririLix.Player.Modules
             _rigidbody = GetComponent<Rigidbody>();
             // Read once from the settings; run-time changes go through model.SpeedMultiplier.
             _speed = SettingsModule.User.Body.Current.Speed; // для устранения влияния магнетита
-            // Enabled in any mode but the hangar, including Fight2, since the mode-change handler
-            // is empty.
+            // Enabled in any mode but the hangar; the mode-change handler then turns it on only for
+            // Fight1.
             enabled = !(Main.GetCurrentControlMode.Request() == ControlMode.Hangar);
 
             IsInitialized = true;
@@ -105,6 +105,19 @@ namespace PririLix.Player.Modules
 
         protected void OnChangeControlMode(ControlMode prevMode, ControlMode curMode)
         {
+            if (!gameObject.activeSelf)
+                return;
+
+            // Other modes leave enabled as it is.
+            switch (curMode)
+            {
+                case ControlMode.Fight1:
+                    enabled = true;
+                    break;
+                case ControlMode.Fight2:
+                    enabled = false;
+                    break;
+            }
         }
 
         private void OnGameOver()

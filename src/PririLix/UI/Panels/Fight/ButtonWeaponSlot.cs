@@ -216,9 +216,9 @@ namespace PririLix.UI.Panels.Fight
             if (IsReloadAmmo == true) { return; }
 
             IsReloadAmmo = true;
-            // Rate reads as shots per minute: Rate 120 gives a 0.5 s delay. If Rate is an int, the
-            // division is integer and 60 / 120 gives 0; a Rate of 0 throws.
-            reloadTimer.Start(60 / Slot.Weapon.Rate);
+            // Rate reads as shots per minute: Rate 120 gives a 0.5 s delay; a Rate of 0 gives an
+            // endless delay.
+            reloadTimer.Start(60f / Slot.Weapon.Rate);
         }
 
 		/// <summary>
