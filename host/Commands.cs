@@ -14,7 +14,7 @@ namespace PririLix.Host
 {
     public class Commands
     {
-        public const string Help = "commands: press NAME [N] | drag NAME [N] to NAME [N] | stick motion|rotation up|down|left|right|DEGREES SECONDS | swipe DX DY | key escape | wait SECONDS | show | quit";
+        public const string Help = "commands: press NAME [N] | drag NAME [N] to NAME [N] | slide NAME [N] VALUE | stick motion|rotation up|down|left|right|DEGREES SECONDS | swipe DX DY | key escape | wait SECONDS | show | quit";
 
         readonly TextWriter output;
 
@@ -80,6 +80,18 @@ namespace PririLix.Host
                     var target = Element(words, ref at);
                     if (target == null) return;
                     if (!PointerSimulator.DragOnto(source, target)) output.WriteLine(source.name + " can't be dragged.");
+                    EngineLoop.Run(0.2f);
+                    break;
+                }
+                case "slide":
+                {
+                    // A finger moves a slider's handle to a value (the stand-in's Slider takes no drags).
+                    var value = Number(words[words.Length - 1]);
+                    var target = Element(words.Take(words.Length - 1).ToArray(), ref at);
+                    if (target == null) return;
+                    var slider = target.GetComponentInChildren<Slider>();
+                    if (slider == null) { output.WriteLine(target.name + " is not a slider."); return; }
+                    slider.value = value;
                     EngineLoop.Run(0.2f);
                     break;
                 }
@@ -164,7 +176,12 @@ namespace PririLix.Host
                 var texts = panel.GetComponentsInChildren<Text>()
                     .Where(t => !string.IsNullOrEmpty(t.text))
                     .Select(t => t.text.Replace("\r", "").Replace("\n", " "));
-                output.WriteLine("  " + panel.GetType().Name + ": " + string.Join(" | ", texts));
+                // The panel's open windows (a window's script type is named Window...), which a player sees on top.
+                var windows = panel.GetComponentsInChildren<MonoBehaviour>()
+                    .Where(m => m.GetType().Name.StartsWith("Window") && m.gameObject != panel.gameObject)
+                    .Select(m => m.GetType().Name).ToList();
+                output.WriteLine("  " + panel.GetType().Name + ": " + string.Join(" | ", texts)
+                    + (windows.Count > 0 ? " [open: " + string.Join(", ", windows) + "]" : ""));
             }
             var user = SettingsModule.User;
             output.WriteLine("level " + user.Level + ", gold " + user.Gold + ", silver " + user.Silver + ", experience " + user.Experience

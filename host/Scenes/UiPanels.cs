@@ -245,6 +245,10 @@ namespace PririLix.Host
             var at = Cell(col, row);
             var bar = Element<T>(panel, at, null, 460f, 60f);
             Set(bar, "Name", name);
+            // The bar's caption as the scene shows it (a panel that names its bars overwrites it).
+            var caption = Node(bar.transform, "NameLabel", at + new Vector2(-160f, 0f), new Vector2(140f, 30f), typeof(Text)).GetComponent<Text>();
+            caption.text = name;
+            Set(bar, "NameLabel", caption);
             var divisions = Node(bar.transform, "Divisions", at, new Vector2(300f, 20f));
             for (var i = 0; i < 10; i++) Node(divisions.transform, "Division" + (i + 1), at + new Vector2(-135f + i * 30f, 0f), new Vector2(26f, 20f), typeof(Image));
             Set(bar, "Divisions", divisions);

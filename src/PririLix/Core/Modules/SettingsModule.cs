@@ -80,7 +80,7 @@ namespace PririLix.Core.Modules
             {
                 if (User.Experience >= Levels[index].Experience)
                 {
-                    if (User.Level != index + 1)
+                    if (User.Level < index + 1)
                     {
                         User.Level = index + 1;
                         o = true;
