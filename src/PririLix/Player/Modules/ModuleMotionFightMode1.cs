@@ -44,7 +44,7 @@ namespace PririLix.Player.Modules
                 // body speed times model.SpeedMultiplier.
                 _rigidbody.MovePosition(transform.position + movePos);
 
-                if (_anim.isPlaying)
+                if (_anim.IsPlaying("Walk"))
                 {
                     var st = _anim["Walk"];
                     // Walk playback follows move speed. Example: speed 6 and AnimCoeff 3 play Walk

@@ -40,7 +40,7 @@ namespace PririLix.Player.Modules
                 // step time.
                 transform.GetComponent<Rigidbody>().MovePosition(transform.position + movePos);
 
-                if (_anim.isPlaying)
+                if (_anim.IsPlaying("Walk"))
                 {
                     var st = _anim["Walk"];
                     // An AnimCoeff of 0 makes the speed infinite and must be set in the inspector.
