@@ -41,12 +41,6 @@ namespace UnityEngine
         public WrapMode wrapMode { get; set; }
         public float length { get { return clip != null ? clip.length : 0f; } }
 
-        public float normalizedTime
-        {
-            get { return length > 0f ? time / length : 0f; }
-            set { time = value * length; }
-        }
-
         internal void Stop()
         {
             enabled = false;
@@ -104,10 +98,6 @@ namespace UnityEngine
                 m_States.RemoveAll(s => s.name == newName);
             }
         }
-
-        public int GetClipCount() { return m_Clips.Count; }
-
-        public AnimationClip GetClip(string name) { return m_Clips.Find(c => c.Name == name)?.Clip; }
 
         public bool isPlaying
         {

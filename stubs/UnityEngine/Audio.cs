@@ -30,7 +30,6 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
         public float reverbZoneMix { get; set; } = 1f;
 

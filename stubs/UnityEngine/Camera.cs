@@ -8,12 +8,10 @@ namespace UnityEngine
     {
         public float fieldOfView { get; set; } = 60f;
         public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
         public float depth { get; set; }
         public int cullingMask { get; set; } = -1;
-        public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
 
         /// <summary>The first enabled camera tagged "MainCamera" on an active object.</summary>
         public static Camera main
@@ -61,19 +59,9 @@ namespace UnityEngine
             return new Vector3(v.x * pixelWidth, v.y * pixelHeight, v.z);
         }
 
-        public Vector3 ScreenToWorldPoint(Vector3 position)
-        {
-            return ViewportToWorldPoint(ScreenToViewportPoint(position));
-        }
-
         public Vector3 ScreenToViewportPoint(Vector3 position)
         {
             return new Vector3(position.x / pixelWidth, position.y / pixelHeight, position.z);
-        }
-
-        public Vector3 ViewportToScreenPoint(Vector3 position)
-        {
-            return new Vector3(position.x * pixelWidth, position.y * pixelHeight, position.z);
         }
 
         /// <summary>A ray from the near plane through the screen point (its z is ignored).</summary>
@@ -92,7 +80,6 @@ namespace UnityEngine
 
     public class Light : Behaviour
     {
-        public float intensity { get; set; } = 1f;
         public float range { get; set; } = 10f;
         public Color color { get; set; } = Color.white;
     }

@@ -54,10 +54,6 @@ namespace UnityEngine
         [NoClone] internal bool m_Awoken, m_Started, m_OnEnabled;
         [NoClone] internal readonly List<Coroutine> m_Coroutines = new List<Coroutine>();
 
-        public bool useGUILayout { get; set; }
-
-        public static void print(object message) { Debug.Log(message); }
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (routine == null) return null;
@@ -94,8 +90,6 @@ namespace UnityEngine
         }
 
         public void Invoke(string methodName, float time) { EngineLoop.AddInvoke(this, methodName, time, -1f); }
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineLoop.AddInvoke(this, methodName, time, repeatRate); }
 
         public void CancelInvoke() { EngineLoop.CancelInvoke(this, null); }
 

@@ -30,7 +30,6 @@ namespace UnityEngine
         static int s_PendingScene = -1;
         static AsyncOperation s_PendingOperation;
         internal static bool InFixedStep;
-        internal static bool BuildingAssets;
 
         class Invocation
         {
@@ -47,8 +46,6 @@ namespace UnityEngine
         }
 
         public static bool QuitRequested { get; internal set; }
-
-        internal static int SceneCount { get { return s_Scenes.Count; } }
 
         internal static int SceneIndex(string name)
         {
@@ -365,7 +362,6 @@ namespace UnityEngine
                 s_DestroyQueue.Remove(d);
                 DestroyNow(d.target);
             }
-            Input.EndFrame();
             LoadPendingScene();
         }
 
@@ -398,7 +394,6 @@ namespace UnityEngine
             {
                 s_SuppressAwake--;
             }
-            Time.LevelLoaded();
             foreach (var go in s_Objects.ToArray())
                 if (!before.Contains(go) && go.transform.parent == null && !go.m_Destroyed) ActivateTree(go);
             foreach (var mb in Behaviours().ToArray())

@@ -28,7 +28,7 @@ namespace UnityEngine
         internal GameObject(string name, bool asset, Transform transform = null)
         {
             this.name = name;
-            m_IsAsset = asset || EngineLoop.BuildingAssets;
+            m_IsAsset = asset;
             m_Transform = transform ?? new Transform();
             m_Transform.m_GameObject = this;
             m_Components.Add(m_Transform);
@@ -40,8 +40,6 @@ namespace UnityEngine
         {
             return new GameObject(name, true);
         }
-
-        public bool isAsset { get { return m_IsAsset; } }
 
         public Transform transform { get { return m_Transform; } }
 

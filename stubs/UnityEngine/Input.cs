@@ -9,10 +9,8 @@ namespace UnityEngine
     {
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 rawPosition { get; set; }
         public Vector2 deltaPosition { get; set; }
         public float deltaTime { get; set; }
-        public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
     }
 
@@ -52,8 +50,6 @@ namespace UnityEngine
             s_NextTouches = null;
         }
 
-        internal static void EndFrame() { }
-
         internal static void ResetState()
         {
             s_Touches = new Touch[0];
@@ -63,23 +59,13 @@ namespace UnityEngine
 
         public static Touch[] touches { get { return (Touch[])s_Touches.Clone(); } }
         public static int touchCount { get { return s_Touches.Length; } }
-        public static Touch GetTouch(int index) { return s_Touches[index]; }
-        public static bool touchSupported { get { return true; } }
-        public static bool multiTouchEnabled { get; set; } = true;
 
         public static bool GetKey(KeyCode key) { return s_Held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return s_Down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return s_Up.Contains(key); }
 
         static KeyCode Button(string name) { return name == "Cancel" ? KeyCode.Escape : name == "Submit" ? KeyCode.Return : KeyCode.None; }
-        public static bool GetButton(string buttonName) { return GetKey(Button(buttonName)); }
         public static bool GetButtonDown(string buttonName) { return GetKeyDown(Button(buttonName)); }
-        public static bool GetButtonUp(string buttonName) { return GetKeyUp(Button(buttonName)); }
 
-        public static Vector3 mousePosition { get { return s_Touches.Length > 0 ? (Vector3)s_Touches[0].position : Vector3.zero; } }
-        public static bool GetMouseButton(int button) { return button == 0 && s_Touches.Length > 0 && s_Touches[0].phase != TouchPhase.Ended; }
-        public static bool GetMouseButtonDown(int button) { return button == 0 && s_Touches.Length > 0 && s_Touches[0].phase == TouchPhase.Began; }
-        public static bool GetMouseButtonUp(int button) { return button == 0 && s_Touches.Length > 0 && s_Touches[0].phase == TouchPhase.Ended; }
-        public static float GetAxis(string axisName) { return 0f; }
     }
 }

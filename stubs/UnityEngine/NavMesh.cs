@@ -25,8 +25,6 @@ namespace UnityEngine
         }
     }
 
-    public enum ObstacleAvoidanceType { NoObstacleAvoidance, LowQualityObstacleAvoidance, MedQualityObstacleAvoidance, GoodQualityObstacleAvoidance, HighQualityObstacleAvoidance }
-
     public class NavMeshAgent : Behaviour, ITicking
     {
         Vector3 m_Destination;
@@ -39,15 +37,10 @@ namespace UnityEngine
         public float radius { get; set; } = 0.5f;
         public float height { get; set; } = 2f;
         public int avoidancePriority { get; set; } = 50;
-        public ObstacleAvoidanceType obstacleAvoidanceType { get; set; }
         public bool updatePosition { get; set; } = true;
         public bool updateRotation { get; set; } = true;
-        public bool autoBraking { get; set; } = true;
         public bool isStopped { get; set; }
         public Vector3 velocity { get; set; }
-        public bool isOnNavMesh { get { return true; } }
-        public bool pathPending { get { return false; } }
-        public bool hasPath { get { return m_HasPath; } }
 
         public Vector3 destination
         {
@@ -73,17 +66,9 @@ namespace UnityEngine
             return true;
         }
 
-        public void ResetPath() { m_HasPath = false; velocity = Vector3.zero; }
-
         public void Stop() { isStopped = true; velocity = Vector3.zero; }
 
         public void Resume() { isStopped = false; }
-
-        public bool Warp(Vector3 newPosition)
-        {
-            transform.position = newPosition;
-            return true;
-        }
 
         void ITicking.Tick(float dt)
         {

@@ -19,8 +19,6 @@ namespace UnityEngine
             set { m_Name = value; }
         }
 
-        public HideFlags hideFlags { get; set; }
-
         public int GetInstanceID() { return m_InstanceID; }
 
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
@@ -119,9 +117,6 @@ namespace UnityEngine
             return result.ToArray();
         }
     }
-
-    [Flags]
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
 
     /// <summary>Stand-in only: marks engine fields that Instantiate does not copy.</summary>
     [AttributeUsage(AttributeTargets.Field)]

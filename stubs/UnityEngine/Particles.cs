@@ -22,7 +22,6 @@ namespace UnityEngine
         public float startLifetime { get; set; } = 5f;
 
         public bool isPlaying { get { return m_Playing && !m_Paused && gameObject.activeInHierarchy; } }
-        public bool isPaused { get { return m_Paused; } }
         public bool isStopped { get { return !m_Playing && !m_Paused && m_Particles.Count == 0; } }
         public float time { get { return m_Time; } set { m_Time = Mathf.Clamp(value, 0f, m_Duration); } }
         public int particleCount { get { return m_Particles.Count; } }
@@ -116,8 +115,6 @@ namespace UnityEngine
         {
             for (var i = 0; i < count; i++) m_Particles.Add((minEnergy + maxEnergy) * 0.5f);
         }
-
-        public void ClearParticles() { m_Particles.Clear(); m_Pending = 0f; }
 
         void ITicking.Tick(float deltaTime)
         {

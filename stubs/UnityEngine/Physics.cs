@@ -26,14 +26,7 @@ namespace UnityEngine
         public static implicit operator LayerMask(int intVal) { return new LayerMask { value = intVal }; }
 
         public static int NameToLayer(string layerName) { return Array.IndexOf(s_Names, layerName); }
-        public static string LayerToName(int layer) { return s_Names[layer] ?? ""; }
 
-        public static int GetMask(params string[] layerNames)
-        {
-            var mask = 0;
-            foreach (var n in layerNames) { var l = NameToLayer(n); if (l >= 0) mask |= 1 << l; }
-            return mask;
-        }
     }
 
     public struct Ray
@@ -176,7 +169,6 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity { get; set; }
-        public Vector3 angularVelocity { get; set; }
         public float mass { get; set; } = 1f;
         public float drag { get; set; }
         public bool useGravity { get; set; } = true;
@@ -187,8 +179,6 @@ namespace UnityEngine
         public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
         public void MovePosition(Vector3 position) { transform.position = Constrain(transform.position, position); }
-
-        public void MoveRotation(Quaternion rot) { transform.rotation = rot; }
 
         public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 
@@ -210,9 +200,6 @@ namespace UnityEngine
             if (d.magnitude > explosionRadius) return;
             AddForce(d.normalized * explosionForce * (1f - d.magnitude / Math.Max(explosionRadius, 1e-3f)), mode);
         }
-
-        public void Sleep() { velocity = Vector3.zero; }
-        public void WakeUp() { }
 
         Vector3 Constrain(Vector3 from, Vector3 to)
         {

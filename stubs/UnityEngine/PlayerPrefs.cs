@@ -29,22 +29,11 @@ namespace UnityEngine
 
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
 
-        public static void DeleteKey(string key) { Values.Remove(key); }
-
-        public static void DeleteAll() { Values.Clear(); }
-
         public static void SetString(string key, string value) { Values[key] = "s:" + value; }
 
         public static string GetString(string key, string defaultValue = "")
         {
             return Values.TryGetValue(key, out var v) && v.StartsWith("s:") ? v.Substring(2) : defaultValue;
-        }
-
-        public static void SetInt(string key, int value) { Values[key] = "i:" + value; }
-
-        public static int GetInt(string key, int defaultValue = 0)
-        {
-            return Values.TryGetValue(key, out var v) && v.StartsWith("i:") ? int.Parse(v.Substring(2)) : defaultValue;
         }
 
         public static void SetFloat(string key, float value) { Values[key] = "f:" + value.ToString("R", System.Globalization.CultureInfo.InvariantCulture); }

@@ -11,7 +11,7 @@ namespace UnityEngine
     [Serializable]
     internal sealed class PropertySheet
     {
-        internal enum Kind { Float, Color, Texture, Vector }
+        internal enum Kind { Float, Color, Texture }
 
         [Serializable]
         internal sealed class Entry
@@ -20,13 +20,10 @@ namespace UnityEngine
             public Kind Kind;
             public float Float;
             public Color Color;
-            public Vector4 Vector;
             public Texture Texture;
         }
 
         List<Entry> m_Entries = new List<Entry>();
-
-        internal int Count { get { return m_Entries.Count; } }
 
         internal Entry Find(string name, Kind kind)
         {
@@ -41,19 +38,13 @@ namespace UnityEngine
             return e;
         }
 
-        internal bool Has(string name)
-        {
-            foreach (var e in m_Entries) if (e.Name == name) return true;
-            return false;
-        }
-
         internal void Clear() { m_Entries.Clear(); }
 
         internal void CopyFrom(PropertySheet other)
         {
             m_Entries.Clear();
             foreach (var e in other.m_Entries)
-                m_Entries.Add(new Entry { Name = e.Name, Kind = e.Kind, Float = e.Float, Color = e.Color, Vector = e.Vector, Texture = e.Texture });
+                m_Entries.Add(new Entry { Name = e.Name, Kind = e.Kind, Float = e.Float, Color = e.Color, Texture = e.Texture });
         }
     }
 
@@ -98,8 +89,6 @@ namespace UnityEngine
 
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 
-        public bool HasProperty(string propertyName) { return m_Properties.Has(propertyName); }
-
         public void SetColor(string propertyName, Color color) { m_Properties.Set(propertyName, PropertySheet.Kind.Color).Color = color; }
         public Color GetColor(string propertyName) { return m_Properties.Find(propertyName, PropertySheet.Kind.Color)?.Color ?? Color.clear; }
         public void SetFloat(string propertyName, float value) { m_Properties.Set(propertyName, PropertySheet.Kind.Float).Float = value; }
@@ -112,16 +101,12 @@ namespace UnityEngine
     {
         internal readonly PropertySheet m_Properties = new PropertySheet();
 
-        public bool isEmpty { get { return m_Properties.Count == 0; } }
-
         public void Clear() { m_Properties.Clear(); }
 
         public void SetColor(string name, Color value) { m_Properties.Set(name, PropertySheet.Kind.Color).Color = value; }
         public Color GetColor(string name) { return m_Properties.Find(name, PropertySheet.Kind.Color)?.Color ?? Color.clear; }
         public void SetFloat(string name, float value) { m_Properties.Set(name, PropertySheet.Kind.Float).Float = value; }
         public float GetFloat(string name) { return m_Properties.Find(name, PropertySheet.Kind.Float)?.Float ?? 0f; }
-        public void SetVector(string name, Vector4 value) { m_Properties.Set(name, PropertySheet.Kind.Vector).Vector = value; }
-        public Vector4 GetVector(string name) { return m_Properties.Find(name, PropertySheet.Kind.Vector)?.Vector ?? new Vector4(0f, 0f, 0f, 0f); }
         public void SetTexture(string name, Texture value) { m_Properties.Set(name, PropertySheet.Kind.Texture).Texture = value; }
         public Texture GetTexture(string name) { return m_Properties.Find(name, PropertySheet.Kind.Texture)?.Texture; }
     }
@@ -141,15 +126,7 @@ namespace UnityEngine
         public bool useLightProbes { get; set; } = true;
         public ReflectionProbeUsage reflectionProbeUsage { get; set; } = ReflectionProbeUsage.BlendProbes;
 
-        public bool isVisible { get { return m_Enabled && gameObject.activeInHierarchy; } }
-
         public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
-
-        public Material sharedMaterial
-        {
-            get { return m_Materials.Length > 0 ? m_Materials[0] : null; }
-            set { SetSlot(0, value); }
-        }
 
         public Material[] sharedMaterials
         {
@@ -195,8 +172,6 @@ namespace UnityEngine
             return copy;
         }
 
-        public bool HasPropertyBlock() { return m_Block != null && m_Block.Count > 0; }
-
         /// <summary>Keeps a copy of the block's values; null clears them.</summary>
         public void SetPropertyBlock(MaterialPropertyBlock properties)
         {
@@ -220,7 +195,6 @@ namespace UnityEngine
     {
         Vector3[] m_Positions = { Vector3.zero, new Vector3(0f, 0f, 1f) };
 
-        public bool useWorldSpace { get; set; } = true;
         public float startWidth { get; set; } = 1f;
         public float endWidth { get; set; } = 1f;
         public Color startColor { get; set; } = Color.white;
@@ -231,8 +205,6 @@ namespace UnityEngine
             get { return m_Positions.Length; }
             set { Array.Resize(ref m_Positions, Math.Max(0, value)); }
         }
-
-        public void SetVertexCount(int count) { positionCount = count; }
 
         public void SetPosition(int index, Vector3 position)
         {
@@ -248,6 +220,5 @@ namespace UnityEngine
 
         public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
 
-        public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
     }
 }

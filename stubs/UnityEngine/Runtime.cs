@@ -6,7 +6,7 @@ namespace UnityEngine
 {
     public static class Time
     {
-        static float s_DeltaTime, s_UnscaledDeltaTime, s_Time, s_UnscaledTime, s_LevelLoadTime;
+        static float s_DeltaTime, s_UnscaledDeltaTime, s_Time, s_UnscaledTime;
         static float s_TimeScale = 1f;
 
         public static float timeScale
@@ -19,12 +19,8 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get { return s_UnscaledDeltaTime; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float time { get { return s_Time; } }
-        public static float fixedTime { get { return s_Time; } }
-        public static float unscaledTime { get { return s_UnscaledTime; } }
         public static float realtimeSinceStartup { get { return s_UnscaledTime; } }
-        public static float timeSinceLevelLoad { get { return s_Time - s_LevelLoadTime; } }
         public static int frameCount { get; private set; }
-        public static float smoothDeltaTime { get { return s_DeltaTime; } }
 
         internal static void BeginFrame(float step)
         {
@@ -35,11 +31,9 @@ namespace UnityEngine
             frameCount++;
         }
 
-        internal static void LevelLoaded() { s_LevelLoadTime = s_Time; }
-
         internal static void ResetClock()
         {
-            s_DeltaTime = s_UnscaledDeltaTime = s_Time = s_UnscaledTime = s_LevelLoadTime = 0f;
+            s_DeltaTime = s_UnscaledDeltaTime = s_Time = s_UnscaledTime = 0f;
             s_TimeScale = 1f;
             frameCount = 0;
         }
@@ -50,8 +44,6 @@ namespace UnityEngine
         /// <summary>Stand-in only: where the console output goes (the host's standard output).</summary>
         public static Action<string> Output = Console.WriteLine;
 
-        public static bool isDebugBuild { get { return true; } }
-
         public static void Log(object message) { Output(message?.ToString() ?? "Null"); }
         public static void Log(object message, Object context) { Log(message); }
         public static void LogWarning(object message) { Output("Warning: " + (message?.ToString() ?? "Null")); }
@@ -60,14 +52,11 @@ namespace UnityEngine
         public static void LogError(object message, Object context) { LogError(message); }
         public static void LogException(Exception exception) { Output("Exception: " + exception); }
         public static void LogException(Exception exception, Object context) { LogException(exception); }
-        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
         public static void DrawLine(Vector3 start, Vector3 end) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0f, bool depthTest = true) { }
         public static void DrawRay(Vector3 start, Vector3 dir) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration = 0f, bool depthTest = true) { }
     }
-
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
 
     public static class Application
     {
@@ -82,13 +71,7 @@ namespace UnityEngine
             }
         }
 
-        public static string dataPath { get { return AppContext.BaseDirectory; } }
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isMobilePlatform { get { return false; } }
         public static string version { get { return "1.0"; } }
-        public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
         public static bool isPlaying { get { return true; } }
 
         public static void Quit() { EngineLoop.Quit(); }
@@ -100,14 +83,6 @@ namespace UnityEngine
     {
         public static int width { get; set; } = 1280;
         public static int height { get; set; } = 720;
-        public static float dpi { get { return 160f; } }
-        public static int sleepTimeout { get; set; }
-    }
-
-    public static class SleepTimeout
-    {
-        public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public static class QualitySettings
@@ -126,8 +101,6 @@ namespace UnityEngine
     public static class SystemInfo
     {
         public static int systemMemorySize { get { return (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024)); } }
-        public static string deviceUniqueIdentifier { get { return Environment.MachineName; } }
-        public static string deviceModel { get { return "PC"; } }
     }
 
     [AttributeUsage(AttributeTargets.Field)]

@@ -39,8 +39,6 @@ namespace UnityEngine
             }
         }
 
-        public int childCount { get { return m_Children.Count; } }
-
         public Transform GetChild(int index) { return m_Children[index]; }
 
         public IEnumerator GetEnumerator() { return m_Children.ToArray().GetEnumerator(); }
@@ -78,8 +76,6 @@ namespace UnityEngine
             foreach (var c in t.m_Children) MarkAsset(c);
         }
 
-        public int GetSiblingIndex() { return m_Parent == null ? 0 : m_Parent.m_Children.IndexOf(this); }
-
         public void SetSiblingIndex(int index)
         {
             if (m_Parent == null) return;
@@ -87,10 +83,6 @@ namespace UnityEngine
             list.Remove(this);
             list.Insert(Mathf.Clamp(index, 0, list.Count), this);
         }
-
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
 
         public Transform Find(string name)
         {
@@ -104,8 +96,6 @@ namespace UnityEngine
             }
             return t;
         }
-
-        public Transform FindChild(string name) { return Find(name); }
 
         public bool IsChildOf(Transform parent)
         {
@@ -230,11 +220,5 @@ namespace UnityEngine
             }
         }
 
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
-        {
-            sizeDelta = axis == Axis.Horizontal ? new Vector2(size, sizeDelta.y) : new Vector2(sizeDelta.x, size);
-        }
-
-        public enum Axis { Horizontal, Vertical }
     }
 }

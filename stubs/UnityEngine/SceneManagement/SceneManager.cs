@@ -11,7 +11,6 @@ namespace UnityEngine.SceneManagement
 
         public int buildIndex { get; }
         public string name { get; }
-        public bool isLoaded { get { return buildIndex >= 0; } }
     }
 
     public enum LoadSceneMode { Single, Additive }
@@ -21,10 +20,6 @@ namespace UnityEngine.SceneManagement
         internal static Scene s_Active = new Scene(-1, "");
 
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
-
-        public static int sceneCountInBuildSettings { get { return EngineLoop.SceneCount; } }
-
-        public static Scene GetActiveScene() { return s_Active; }
 
         internal static void RaiseLoaded() { sceneLoaded?.Invoke(s_Active, LoadSceneMode.Single); }
 
@@ -49,7 +44,6 @@ namespace UnityEngine
     {
         public bool isDone { get; private set; }
         public float progress { get { return isDone ? 1f : 0f; } }
-        public bool allowSceneActivation { get; set; } = true;
         public int priority { get; set; }
         public event Action<AsyncOperation> completed;
 

@@ -18,6 +18,5 @@ namespace UnityEngine.UI
 
         public float matchWidthOrHeight { get; set; }
 
-        public float scaleFactor { get; set; } = 1f;
     }
 }

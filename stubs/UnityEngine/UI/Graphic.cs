@@ -7,11 +7,8 @@ namespace UnityEngine.UI
     public abstract class Graphic : UIBehaviour
     {
         Color m_Color = Color.white;
-        bool m_RaycastTarget = true;
 
         public Color color { get { return m_Color; } set { m_Color = value; } }
-
-        public bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
 
         public RectTransform rectTransform { get { return transform as RectTransform; } }
     }

@@ -23,12 +23,6 @@ namespace UnityEngine.UI
 
         public float value { get { return m_Value; } set { Set(value); } }
 
-        public float normalizedValue
-        {
-            get { return Mathf.Approximately(m_MinValue, m_MaxValue) ? 0f : Mathf.InverseLerp(m_MinValue, m_MaxValue, m_Value); }
-            set { Set(Mathf.Lerp(m_MinValue, m_MaxValue, value)); }
-        }
-
         public SliderEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
 
         void Set(float input)
