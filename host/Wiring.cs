@@ -57,7 +57,7 @@ namespace PririLix.Host
             if (type == typeof(Sprite)) return BlankSprite(name);
             if (typeof(Texture).IsAssignableFrom(type)) return BlankTextureNamed(name);
             if (type == typeof(Material)) return new Material(Shader.Find("Standard")) { name = name };
-            if (type == typeof(AudioClip)) return AudioClip.Create(name, 44100, 1, 44100, false);
+            if (type == typeof(AudioClip)) return Parts.Clip(name, 1f);
             var all = root.GetComponentsInChildren<Transform>(true);
             if (type == typeof(GameObject))
             {

@@ -11,6 +11,7 @@ using PririLix.Core.Modules;
 using PririLix.Core.Modules.Resources;
 using PririLix.Effects.Boosts;
 using PririLix.Player.Modules;
+using PririLix.Tools;
 using PririLix.Weapons;
 using UnityEngine;
 using UnityEngine.UI;
@@ -90,17 +91,12 @@ namespace PririLix.Host
             return go;
         }
 
-        static GameObject Find(GameObject root, string name)
-        {
-            return root.GetComponentsInChildren<Transform>(true).First(t => t.name == name).gameObject;
-        }
-
         /// <summary>The player's robot: PlayerModel's modules on the root (the "Body"), tag Player.</summary>
         static GameObject PlayerRobot(int robotId, int bodyId, Kit kit)
         {
             var go = Frame("Robot_" + robotId + "_" + bodyId, Layers.PlayerController);
             go.tag = "Player";
-            var head = Find(go, "Head");
+            var head = Utils.FindInChildrenByName(go, "Head");
             var lasers = Lasers.Select((p, i) => Parts.Child(head, "Laser" + (i + 1), p).transform).ToArray();
             var minimap = Parts.Child(go, "MinimapElements", new Vector3(0f, 20f, 0f), layer: Layers.Minimap);
             Parts.Child(minimap, "Arrow", Vector3.zero, mesh: true, layer: Layers.Minimap);
@@ -144,7 +140,7 @@ namespace PririLix.Host
         static GameObject Bot(int botId, int bodyId, Kit kit)
         {
             var go = Frame("Bot_" + botId + "_" + bodyId, Layers.EnemyControllers);
-            var head = Find(go, "Head");
+            var head = Utils.FindInChildrenByName(go, "Head");
             var canvas = Parts.Child(go, "HealthBarCanvas", new Vector3(0f, 8f, 0f));
             canvas.tag = "AIHealthBar";
             canvas.AddComponent<Canvas>();

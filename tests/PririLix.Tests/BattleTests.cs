@@ -261,9 +261,6 @@ namespace PririLix.Tests
             slot.Boost.Quantity = quantity;
         }
 
-        /// <summary>The profile as saved (read back from PlayerPrefs).</summary>
-        public static UserData Saved() { return DataModule.GetData<UserData>("PririLix_User"); }
-
         public static List<AIDamage> Bots { get { return Object.FindObjectsOfType<AIDamage>().ToList(); } }
 
         public static Transform Head { get { return Messages.Player.GetPlayerHeadTransform.Request(); } }

@@ -17,7 +17,7 @@ namespace PririLix.Tests
     {
         static int Quantity(int boostId) { return SettingsModule.User.Boosts.First(b => b.BoostID == boostId && b.IsCurrentModification).Quantity; }
 
-        static int SavedQuantity(int boostId) { return Battle.Saved().Boosts.First(b => b.BoostID == boostId && b.IsCurrentModification).Quantity; }
+        static int SavedQuantity(int boostId) { return Game.Saved.Boosts.First(b => b.BoostID == boostId && b.IsCurrentModification).Quantity; }
 
         [Fact]
         public void BoostsSpendAUnitAndDoTheirWorkAndTheLaserFollowsTheWeaponSlot()
@@ -111,7 +111,7 @@ namespace PririLix.Tests
             Game.Do("wait 3.5");
             Assert.Equal(GameStates.HangarMainMenu, Messages.Main.GetCurrentGameState.Request());
             Assert.Equal(1f, Time.timeScale);
-            foreach (var user in new[] { SettingsModule.User, Battle.Saved() })
+            foreach (var user in new[] { SettingsModule.User, Game.Saved })
             {
                 Assert.Equal(0, user.Experience);
                 Assert.Equal(1000, user.Silver);
@@ -137,7 +137,7 @@ namespace PririLix.Tests
             Assert.NotEmpty(Commands.Find("WindowScore"));
             Assert.Equal(new[] { "50", "1", "1", "50", "10" },
                 new[] { "ScoreValue", "WavesValue", "BotsKilledValue", "TotalExpValue", "TotalSilverValue" }.Select(Game.Texts));
-            foreach (var user in new[] { SettingsModule.User, Battle.Saved() })
+            foreach (var user in new[] { SettingsModule.User, Game.Saved })
             {
                 Assert.Equal(50, user.Experience);
                 Assert.Equal(1010, user.Silver);
@@ -168,7 +168,7 @@ namespace PririLix.Tests
                 Assert.Equal(7990 + 50 * fight, SettingsModule.User.Experience);
                 Assert.Equal(4, SettingsModule.User.Level);
                 Assert.Equal(40, SettingsModule.User.Gold);
-                Assert.Equal(40, Battle.Saved().Gold);
+                Assert.Equal(40, Game.Saved.Gold);
             }
 
             Game.Do("press ButtonGarage");
@@ -197,7 +197,7 @@ namespace PririLix.Tests
                 if (Battle.Bots.Count == 3 || wave.BornBots == wave.NumberOfBots) foreach (var bot in Battle.Bots) Battle.Kill(bot);
                 return Commands.Find("WindowScore").Count > 0;
             }, 40f, 0.2f));
-            var user = Battle.Saved();
+            var user = Game.Saved;
             Assert.Equal((1050, 1210, 1, 0), (user.Experience, user.Silver, user.Level, user.Gold));
             var score = Assert.Single(user.Score);
             Assert.Equal((1170, 21, 2), (score.Points, score.Killed, score.Waves));

@@ -50,7 +50,7 @@ namespace PririLix.Tests
             Game.Do("press ButtonSelectBody 2");
             Assert.False(Shop.IsOpen("WindowPurchaseBody"));
             Assert.Same(body, Shop.User.Robot.Current.Body);
-            Assert.Equal(2, Shop.Saved.Robots[0].Body.BodyID);
+            Assert.Equal(2, Game.Saved.Robots[0].Body.BodyID);
             Assert.Equal(2, Shop.HangarRobot.BodyID);
             Assert.Equal(Text(body.Speed), Find<IndicatorSpeed>().ValueLabel.text);
             Assert.Equal(Text(body.Armor), Find<IndicatorArmor>().ValueLabel.text);
@@ -83,8 +83,8 @@ namespace PririLix.Tests
             Game.Do("press ButtonSelectBody 2");
             Game.Do("press ButtonAcceptPurchaseBody");
             Assert.False(Shop.IsOpen("WindowPurchaseBody"));
-            Assert.Equal(0, Shop.Saved.Gold);
-            Assert.True(Shop.Saved.Robots[0].Body.IsUnlock);
+            Assert.Equal(0, Game.Saved.Gold);
+            Assert.True(Game.Saved.Robots[0].Body.IsUnlock);
             Assert.Same(body, Shop.User.Robot.Current.Body);
             Assert.Contains("Sound_Buy", sounds);
         }
@@ -107,8 +107,8 @@ namespace PririLix.Tests
                 Game.Do("press ButtonAcceptUpgradeBody");
                 Assert.False(Shop.IsOpen("WindowUpgradeBody"));
                 Assert.Same(next, Shop.User.Robot.Current.Body);
-                Assert.Equal(gold - next.Price, Shop.Saved.Gold);
-                Assert.Equal(++level, Shop.Saved.Robots[0].Body.ModificationLevel);
+                Assert.Equal(gold - next.Price, Game.Saved.Gold);
+                Assert.Equal(++level, Game.Saved.Robots[0].Body.ModificationLevel);
                 Assert.Single(Shop.User.Robot.Bodies, b => b.BodyID == 1 && b.IsCurrentModification);
             }
             Assert.True(level > 2);
@@ -155,7 +155,7 @@ namespace PririLix.Tests
             Game.Do("press ButtonAcceptPurchaseWeapon");
             Assert.False(Shop.IsOpen("WindowPurchaseWeapon"));
             Assert.True(shotgun.IsUnlock);
-            Assert.Equal(next.Price, Shop.Saved.Gold);
+            Assert.Equal(next.Price, Game.Saved.Gold);
 
             Game.Do("press ButtonRequestUpgradeWeapon");
             Assert.Equal(Text(next.Price), Find<WindowUpgradeWeapon>().Price.text);
@@ -163,7 +163,7 @@ namespace PririLix.Tests
             Assert.False(Shop.IsOpen("WindowUpgradeWeapon"));
             Assert.Same(next, Shop.User.Weapon.Current);
             Assert.True(next.IsCurrentModification && !shotgun.IsCurrentModification);
-            Assert.Equal(0, Shop.Saved.Gold);
+            Assert.Equal(0, Game.Saved.Gold);
             Assert.Equal(2, sounds.Count(s => s == "Sound_Buy"));
         }
 
@@ -185,7 +185,7 @@ namespace PririLix.Tests
             EngineLoop.Run(0.2f);
 
             Assert.Same(shotgun, Shop.User.Robot.Current.WeaponSlots[0].Weapon);
-            Assert.Equal(2, Shop.Saved.Robots[0].WeaponSlots[0].Weapon.WeaponID);
+            Assert.Equal(2, Game.Saved.Robots[0].WeaponSlots[0].Weapon.WeaponID);
             Assert.Contains("Sound_Weapon_Boost_Insert", sounds);
             Assert.Equal(2, Game.Robot.transform.Find("Head/Slot1").GetComponentInChildren<IdentifierWeapon>().WeaponID);
         }
@@ -203,8 +203,8 @@ namespace PririLix.Tests
             Shop.User.Gold = 5;
             Game.Do("press ButtonAcceptPurchaseWeaponSlot");
             Assert.False(Shop.IsOpen("WindowPurchaseWeaponSlot"));
-            Assert.True(Shop.Saved.Robots[0].WeaponSlots[1].IsUnlock);
-            Assert.Equal(0, Shop.Saved.Gold);
+            Assert.True(Game.Saved.Robots[0].WeaponSlots[1].IsUnlock);
+            Assert.Equal(0, Game.Saved.Gold);
         }
 
         [Fact]
@@ -232,8 +232,8 @@ namespace PririLix.Tests
             Game.Do("press ButtonAcceptUpgradeBoost");
             Assert.False(Shop.IsOpen("WindowUpgradeBoost"));
             Assert.Same(next, Shop.User.Boost.Current);
-            Assert.Equal(1, Shop.Saved.Boosts.First(b => b.BoostID == 2 && b.ModificationLevel == 2).Quantity);
-            Assert.Equal(0, Shop.Saved.Gold);
+            Assert.Equal(1, Game.Saved.Boosts.First(b => b.BoostID == 2 && b.ModificationLevel == 2).Quantity);
+            Assert.Equal(0, Game.Saved.Gold);
             Assert.StartsWith("Range|" + Text(next.Value1) + "|", Game.Texts("IndicatorBar1"));
         }
 
@@ -257,8 +257,8 @@ namespace PririLix.Tests
             }
             Game.Do("press ButtonAcceptAddBoost");
             Assert.False(Shop.IsOpen("WindowAddBoost"));
-            Assert.Equal(1000 - 2 * wave.UnitPrice, Shop.Saved.Silver);
-            Assert.Equal(2, Shop.Saved.Boosts.First(b => b.BoostID == 2 && b.IsCurrentModification).Quantity);
+            Assert.Equal(1000 - 2 * wave.UnitPrice, Game.Saved.Silver);
+            Assert.Equal(2, Game.Saved.Boosts.First(b => b.BoostID == 2 && b.IsCurrentModification).Quantity);
             Assert.Contains("Sound_Buy", sounds);
         }
 
@@ -275,7 +275,7 @@ namespace PririLix.Tests
             Assert.Equal("7", Find<WindowPurchaseBoostSlot>().Price.text);
             Game.Do("press ButtonAcceptPurchaseBoostSlot");
             Assert.False(Shop.IsOpen("WindowPurchaseBoostSlot"));
-            Assert.Equal(0, Shop.Saved.Gold);
+            Assert.Equal(0, Game.Saved.Gold);
             var slot2 = Shop.User.Robot.Current.BoostSlots[1];
             Assert.True(slot2.IsUnlock);
 
@@ -283,7 +283,7 @@ namespace PririLix.Tests
             Assert.Equal(0, slot2.Boost.BoostID);
             Game.Do("drag ButtonSelectBoost 2 to ButtonSelectBoostSlot 2");
             Assert.Same(wave, slot2.Boost);
-            Assert.Equal(2, Shop.Saved.Robots[0].BoostSlots[1].Boost.BoostID);
+            Assert.Equal(2, Game.Saved.Robots[0].BoostSlots[1].Boost.BoostID);
             Assert.Contains("Sound_Weapon_Boost_Insert", sounds);
         }
 
@@ -371,7 +371,7 @@ namespace PririLix.Tests
             user.WeaponSlot.SetWeaponToSlot(weapons[1], null);
             Assert.Same(Weapon(2), weapons[0].Weapon);
             Assert.Same(Weapon(2), weapons[1].Weapon);
-            Assert.Equal(2, Shop.Saved.Robots[0].WeaponSlots[1].Weapon.WeaponID);
+            Assert.Equal(2, Game.Saved.Robots[0].WeaponSlots[1].Weapon.WeaponID);
 
             var boosts = user.Robot.Current.BoostSlots;
             boosts[1].IsUnlock = true;

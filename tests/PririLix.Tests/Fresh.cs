@@ -22,7 +22,6 @@ namespace PririLix.Tests
             var dir = Path.Combine(Path.GetTempPath(), "pririlix-tests", Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("PRIRILIX_DATA_PATH", dir);
             EngineLoop.Reset();
-            PlayerPrefs.Reload();
             ResetStatics();
             return dir;
         }

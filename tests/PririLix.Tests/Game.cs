@@ -28,6 +28,9 @@ namespace PririLix.Tests
             return writer.ToString();
         }
 
+        /// <summary>The profile as it was last saved (read back from PlayerPrefs).</summary>
+        public static Data.UserData Saved { get { return Core.Modules.DataModule.GetData<Data.UserData>("PririLix_User"); } }
+
         public static GameObject Robot { get { return GameObject.FindWithTag("Player"); } }
 
         public static string Texts(string elementName)

@@ -19,9 +19,6 @@ namespace PririLix.Tests
     {
         public static UserData User { get { return SettingsModule.User; } }
 
-        /// <summary>The profile as it was last saved (read back from PlayerPrefs).</summary>
-        public static UserData Saved { get { return DataModule.GetData<UserData>("PririLix_User"); } }
-
         public static GameStates State { get { return Messages.Main.GetCurrentGameState.Request(); } }
 
         public static bool IsOpen(string window) { return Commands.Find(window).Count > 0; }
@@ -48,7 +45,7 @@ namespace PririLix.Tests
             Shop.User.Robots[1].IsUnlock = true;
             Game.Do("press RHINO");
             Assert.Equal("RHINO", Shop.User.Robot.Current.Name);
-            Assert.True(Shop.Saved.Robots[1].IsActive);
+            Assert.True(Game.Saved.Robots[1].IsActive);
             Assert.False(Shop.IsOpen("WindowPurchaseRobot"));
             Assert.Equal(2, Shop.HangarRobot.RobotID);
             var buttons = Object.FindObjectsOfType<ButtonSelectRobot>();
@@ -80,8 +77,8 @@ namespace PririLix.Tests
             Game.Do("press RHINO");
             Game.Do("press ButtonAcceptPurchaseRobot");
             Assert.False(Shop.IsOpen("WindowPurchaseRobot"));
-            Assert.Equal(1000, Shop.Saved.Silver);
-            Assert.True(Shop.Saved.Robots[1].IsUnlock);
+            Assert.Equal(1000, Game.Saved.Silver);
+            Assert.True(Game.Saved.Robots[1].IsUnlock);
             Assert.Equal("RHINO", Shop.User.Robot.Current.Name);
             Assert.Contains("Sound_Buy", sounds);
         }
@@ -103,17 +100,17 @@ namespace PririLix.Tests
             {
                 Game.Do("press " + buttons[level]);
                 Assert.Equal(level, QualitySettings.GetQualityLevel());
-                Assert.Equal(level, Shop.Saved.Settings.QualityLevel);
+                Assert.Equal(level, Game.Saved.Settings.QualityLevel);
                 for (var i = 0; i < 3; i++) Assert.Equal(i == level ? low.ActiveColor : low.NormalColor, images[i].color);
             }
 
             Game.Do("press ButtonSwitchMusic");
             Game.Do("wait 2");
-            Assert.Equal(0f, Shop.Saved.Settings.MusicVolume);
+            Assert.Equal(0f, Game.Saved.Settings.MusicVolume);
             Assert.False(music.IsPlaying);
             Game.Do("press ButtonSwitchMusic");
             Game.Do("wait 2");
-            Assert.Equal(0.5f, Shop.Saved.Settings.MusicVolume);
+            Assert.Equal(0.5f, Game.Saved.Settings.MusicVolume);
             Assert.True(music.IsPlaying);
             Assert.Equal(0.5f, music.GetVolume(), 1);
 
@@ -166,7 +163,7 @@ namespace PririLix.Tests
             Game.Do("press ButtonSelectSkin 2");
             Assert.False(Shop.IsOpen("WindowPurchaseSkin"));
             Assert.Equal(2, Shop.User.Robot.Current.Skin.SkinID);
-            Assert.Equal(2, Shop.Saved.Robots[0].Skin.SkinID);
+            Assert.Equal(2, Game.Saved.Robots[0].Skin.SkinID);
             Assert.Equal("Robot1_Skin2", Painter.Material.mainTexture.name);
         }
 
@@ -189,9 +186,9 @@ namespace PririLix.Tests
             Game.Do("press ButtonSelectSkin 3");
             Game.Do("press ButtonAcceptPurchaseSkin");
             Assert.False(Shop.IsOpen("WindowPurchaseSkin"));
-            Assert.Equal(0, Shop.Saved.Silver);
-            Assert.True(Shop.Saved.Skins.First(s => s.RobotID == 1 && s.SkinID == 3).IsUnlock);
-            Assert.Equal(3, Shop.Saved.Robots[0].Skin.SkinID);
+            Assert.Equal(0, Game.Saved.Silver);
+            Assert.True(Game.Saved.Skins.First(s => s.RobotID == 1 && s.SkinID == 3).IsUnlock);
+            Assert.Equal(3, Game.Saved.Robots[0].Skin.SkinID);
             Assert.Contains("Sound_Buy", sounds);
         }
 
@@ -219,8 +216,8 @@ namespace PririLix.Tests
             Game.Do("press ButtonBuyMap");
             Assert.Contains(map.Price.ToString(), Game.Texts("WindowAcceptBuyMap"));
             Game.Do("press ButtonAcceptBuyMap");
-            Assert.Equal(1000, Shop.Saved.Silver);
-            Assert.True(Shop.Saved.SourceMaps.First(m => m.SceneID == map.SceneID).IsUnlock);
+            Assert.Equal(1000, Game.Saved.Silver);
+            Assert.True(Game.Saved.SourceMaps.First(m => m.SceneID == map.SceneID).IsUnlock);
             Assert.Contains(map.Name, Game.Texts("PanelHangarSelectGame"));
             Assert.DoesNotContain(GameStates.LoadFight, states);
             Game.Do("press ButtonGoFight");
