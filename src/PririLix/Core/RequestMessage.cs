@@ -89,7 +89,7 @@ namespace PririLix.Core
     }
 
     /// <summary>
-    /// Same as the three-argument version, with one argument, plus Unscribe.
+    /// Same as the three-argument version, with one argument.
     /// </summary>
     public class RequestMessage<T0, TResult>
     {
@@ -158,22 +158,10 @@ namespace PririLix.Core
             }
             Subcribers.Add(callback);
         }
-
-        /// <summary>
-        /// If the callback is the one that answers Request, nothing answers any more.
-        /// </summary>
-        public virtual void Unscribe(Func<T0, TResult> callback)
-        {
-            if (MessageDelegate == callback)
-            {
-                MessageDelegate = null;
-            }
-            Subcribers.Remove(callback);
-        }
     }
 
     /// <summary>
-    /// Same as the three-argument version, with two arguments, plus Unscribe.
+    /// Same as the three-argument version, with two arguments.
     /// </summary>
     public class RequestMessage<T0, T1, TResult>
     {
@@ -241,18 +229,6 @@ namespace PririLix.Core
                 Channels.Add(channel, callback);
             }
             Subcribers.Add(callback);
-        }
-
-        /// <summary>
-        /// If the callback is the one that answers Request, nothing answers any more.
-        /// </summary>
-        public virtual void Unscribe(Func<T0, T1, TResult> callback)
-        {
-            if (MessageDelegate == callback)
-            {
-                MessageDelegate = null;
-            }
-            Subcribers.Remove(callback);
         }
     }
 
