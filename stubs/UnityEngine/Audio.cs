@@ -20,7 +20,6 @@ namespace UnityEngine
         }
 
         public float length { get { return (float)m_Samples / m_Frequency; } }
-        public int samples { get { return m_Samples; } }
         public int channels { get { return m_Channels; } }
         public int frequency { get { return m_Frequency; } }
     }

@@ -27,8 +27,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
         public T[] GetComponentsInParent<T>(bool includeInactive = false) { return gameObject.GetComponentsInParent<T>(includeInactive); }
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { gameObject.SendMessage(methodName, value, options); }
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { gameObject.BroadcastMessage(methodName, value, options); }
     }
 
     public class Behaviour : Component
@@ -90,11 +88,5 @@ namespace UnityEngine
         }
 
         public void Invoke(string methodName, float time) { EngineLoop.AddInvoke(this, methodName, time, -1f); }
-
-        public void CancelInvoke() { EngineLoop.CancelInvoke(this, null); }
-
-        public void CancelInvoke(string methodName) { EngineLoop.CancelInvoke(this, methodName); }
-
-        public bool IsInvoking(string methodName) { return EngineLoop.IsInvoking(this, methodName); }
     }
 }

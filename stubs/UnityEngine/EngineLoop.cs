@@ -254,16 +254,6 @@ namespace UnityEngine
             s_Invokes.Add(new Invocation { Target = target, Method = method, Time = Time.time + time, Repeat = repeat });
         }
 
-        internal static void CancelInvoke(MonoBehaviour target, string method)
-        {
-            s_Invokes.RemoveAll(i => i.Target == target && (method == null || i.Method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour target, string method)
-        {
-            return s_Invokes.Any(i => i.Target == target && i.Method == method);
-        }
-
         internal static void RequestScene(int index, AsyncOperation op)
         {
             s_PendingScene = index;

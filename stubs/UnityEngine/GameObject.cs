@@ -165,16 +165,6 @@ namespace UnityEngine
             return result.ToArray();
         }
 
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            foreach (var c in m_Components.OfType<MonoBehaviour>().ToArray()) EngineLoop.Call(c, methodName, value);
-        }
-
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            foreach (var c in GetComponentsInChildren<MonoBehaviour>()) EngineLoop.Call(c, methodName, value);
-        }
-
         public static GameObject Find(string name)
         {
             if (name.Contains("/"))
@@ -203,6 +193,4 @@ namespace UnityEngine
             return EngineLoop.LiveObjects().Where(g => g.activeInHierarchy && g.CompareTag(tag)).ToArray();
         }
     }
-
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 }

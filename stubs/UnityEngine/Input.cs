@@ -60,7 +60,6 @@ namespace UnityEngine
         public static Touch[] touches { get { return (Touch[])s_Touches.Clone(); } }
         public static int touchCount { get { return s_Touches.Length; } }
 
-        public static bool GetKey(KeyCode key) { return s_Held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return s_Down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return s_Up.Contains(key); }
 

@@ -36,14 +36,6 @@ namespace UnityEngine
             return Values.TryGetValue(key, out var v) && v.StartsWith("s:") ? v.Substring(2) : defaultValue;
         }
 
-        public static void SetFloat(string key, float value) { Values[key] = "f:" + value.ToString("R", System.Globalization.CultureInfo.InvariantCulture); }
-
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            return Values.TryGetValue(key, out var v) && v.StartsWith("f:")
-                ? float.Parse(v.Substring(2), System.Globalization.CultureInfo.InvariantCulture) : defaultValue;
-        }
-
         public static void Save()
         {
             Directory.CreateDirectory(Path.GetDirectoryName(FilePath));

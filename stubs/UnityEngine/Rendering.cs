@@ -197,14 +197,6 @@ namespace UnityEngine
 
         public float startWidth { get; set; } = 1f;
         public float endWidth { get; set; } = 1f;
-        public Color startColor { get; set; } = Color.white;
-        public Color endColor { get; set; } = Color.white;
-
-        public int positionCount
-        {
-            get { return m_Positions.Length; }
-            set { Array.Resize(ref m_Positions, Math.Max(0, value)); }
-        }
 
         public void SetPosition(int index, Vector3 position)
         {
@@ -219,6 +211,5 @@ namespace UnityEngine
         public Vector3 GetPosition(int index) { return index >= 0 && index < m_Positions.Length ? m_Positions[index] : Vector3.zero; }
 
         public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
-
     }
 }

@@ -75,8 +75,6 @@ namespace UnityEngine
         public static bool isPlaying { get { return true; } }
 
         public static void Quit() { EngineLoop.Quit(); }
-
-        public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
     }
 
     public static class Screen

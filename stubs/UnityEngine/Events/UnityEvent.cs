@@ -14,9 +14,6 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction call) { m_Listeners.Add(call); }
 
-        public void RemoveListener(UnityAction call) { m_Listeners.Remove(call); }
-
-        public void RemoveAllListeners() { m_Listeners.Clear(); }
 
         public void Invoke()
         {
@@ -30,9 +27,6 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction<T0> call) { m_Listeners.Add(call); }
 
-        public void RemoveListener(UnityAction<T0> call) { m_Listeners.Remove(call); }
-
-        public void RemoveAllListeners() { m_Listeners.Clear(); }
 
         public void Invoke(T0 arg0)
         {

@@ -31,10 +31,6 @@ namespace UnityEngine.SceneManagement
             EngineLoop.RequestScene(sceneBuildIndex, op);
             return op;
         }
-
-        public static void LoadScene(string sceneName) { LoadSceneAsync(sceneName); }
-
-        public static void LoadScene(int sceneBuildIndex) { LoadSceneAsync(sceneBuildIndex); }
     }
 }
 
