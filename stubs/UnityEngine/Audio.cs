@@ -3,25 +3,22 @@
 // a non-looping clip stops at its length. playOnAwake plays when the object becomes active, unless a script
 // has already played or stopped the source in that frame.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public sealed class AudioClip : Object
     {
-        int m_Samples, m_Channels = 1, m_Frequency = 44100;
+        int m_Samples, m_Frequency = 44100;
 
         AudioClip() { }
 
         /// <summary>A blank clip of lengthSamples samples at frequency Hz (length = lengthSamples / frequency seconds).</summary>
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
         {
-            return new AudioClip { name = name, m_Samples = Math.Max(0, lengthSamples), m_Channels = Math.Max(1, channels), m_Frequency = Math.Max(1, frequency) };
+            return new AudioClip { name = name, m_Samples = Math.Max(0, lengthSamples), m_Frequency = Math.Max(1, frequency) };
         }
 
         public float length { get { return (float)m_Samples / m_Frequency; } }
-        public int channels { get { return m_Channels; } }
-        public int frequency { get { return m_Frequency; } }
     }
 
     public class AudioSource : Behaviour, ITicking
@@ -34,8 +31,7 @@ namespace UnityEngine
 
         float m_Volume = 1f;
         [NoClone] bool m_Playing, m_Paused;
-        [NoClone] float m_Time, m_Delay;
-        [NoClone] List<float> m_OneShots = new List<float>();
+        [NoClone] float m_Time;
         [NoClone] int m_SeenFrame = int.MinValue / 2;
 
         public float volume { get { return m_Volume; } set { m_Volume = Mathf.Clamp01(value); } }
@@ -48,7 +44,7 @@ namespace UnityEngine
 
         public bool isPlaying
         {
-            get { return isActiveAndEnabled && ((m_Playing && !m_Paused) || m_OneShots.Count > 0); }
+            get { return isActiveAndEnabled && m_Playing && !m_Paused; }
         }
 
         bool CanPlay()
@@ -59,31 +55,19 @@ namespace UnityEngine
             return false;
         }
 
-        public void Play() { PlayDelayed(0f); }
-
-        public void PlayDelayed(float delay)
+        public void Play()
         {
             if (!CanPlay() || clip == null) return;
             m_Playing = true;
             m_Paused = false;
             m_Time = 0f;
-            m_Delay = Math.Max(0f, delay);
-        }
-
-        public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
-
-        public void PlayOneShot(AudioClip clip, float volumeScale)
-        {
-            if (clip == null || !CanPlay()) return;
-            m_OneShots.Add(clip.length);
         }
 
         public void Stop()
         {
             m_SeenFrame = Time.frameCount;
             m_Playing = m_Paused = false;
-            m_Time = m_Delay = 0f;
-            m_OneShots.Clear();
+            m_Time = 0f;
         }
 
         public void Pause()
@@ -105,17 +89,13 @@ namespace UnityEngine
             {
                 // (Re)activated: what played before is over; playOnAwake starts the clip.
                 m_Playing = m_Paused = false;
-                m_Time = m_Delay = 0f;
-                m_OneShots.Clear();
+                m_Time = 0f;
                 if (playOnAwake) Play();
             }
             m_SeenFrame = frame;
             var dt = Time.unscaledDeltaTime;
-            for (var i = m_OneShots.Count - 1; i >= 0; i--)
-                if ((m_OneShots[i] -= dt * Math.Abs(pitch)) <= 0f) m_OneShots.RemoveAt(i);
             if (!m_Playing || m_Paused) return;
             if (clip == null) { Stop(); return; }
-            if (m_Delay > 0f) { m_Delay -= dt; return; }
             m_Time += dt * Math.Abs(pitch);
             var length = clip.length;
             if (m_Time < length) return;

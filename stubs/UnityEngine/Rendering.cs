@@ -91,8 +91,6 @@ namespace UnityEngine
 
         public void SetColor(string propertyName, Color color) { m_Properties.Set(propertyName, PropertySheet.Kind.Color).Color = color; }
         public Color GetColor(string propertyName) { return m_Properties.Find(propertyName, PropertySheet.Kind.Color)?.Color ?? Color.clear; }
-        public void SetFloat(string propertyName, float value) { m_Properties.Set(propertyName, PropertySheet.Kind.Float).Float = value; }
-        public float GetFloat(string propertyName) { return m_Properties.Find(propertyName, PropertySheet.Kind.Float)?.Float ?? 0f; }
         public void SetTexture(string propertyName, Texture texture) { m_Properties.Set(propertyName, PropertySheet.Kind.Texture).Texture = texture; }
         public Texture GetTexture(string propertyName) { return m_Properties.Find(propertyName, PropertySheet.Kind.Texture)?.Texture; }
     }
@@ -103,10 +101,6 @@ namespace UnityEngine
 
         public void Clear() { m_Properties.Clear(); }
 
-        public void SetColor(string name, Color value) { m_Properties.Set(name, PropertySheet.Kind.Color).Color = value; }
-        public Color GetColor(string name) { return m_Properties.Find(name, PropertySheet.Kind.Color)?.Color ?? Color.clear; }
-        public void SetFloat(string name, float value) { m_Properties.Set(name, PropertySheet.Kind.Float).Float = value; }
-        public float GetFloat(string name) { return m_Properties.Find(name, PropertySheet.Kind.Float)?.Float ?? 0f; }
         public void SetTexture(string name, Texture value) { m_Properties.Set(name, PropertySheet.Kind.Texture).Texture = value; }
         public Texture GetTexture(string name) { return m_Properties.Find(name, PropertySheet.Kind.Texture)?.Texture; }
     }

@@ -25,6 +25,6 @@ namespace UnityEngine.EventSystems
 
         public bool IsPointerOverGameObject() { return IsPointerOverGameObject(-1); }
 
-        public bool IsPointerOverGameObject(int pointerId) { return PointerSimulator.IsOverGameObject(pointerId); }
+        public bool IsPointerOverGameObject(int pointerId) { return PointerSimulator.IsOverGameObject(); }
     }
 }

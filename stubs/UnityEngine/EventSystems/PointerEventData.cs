@@ -10,10 +10,7 @@ namespace UnityEngine.EventSystems
     {
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
 
-        public int pointerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 delta { get; set; }
-        public Vector2 pressPosition { get; set; }
         public GameObject pointerEnter { get; set; }
         public GameObject pointerPress { get; set; }
         public GameObject pointerDrag { get; set; }
@@ -25,7 +22,5 @@ namespace UnityEngine.EventSystems
     public struct RaycastResult
     {
         public GameObject gameObject { get; set; }
-        public int index { get; set; }
-        public Vector2 screenPosition { get; set; }
     }
 }

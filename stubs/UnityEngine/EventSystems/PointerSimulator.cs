@@ -33,12 +33,12 @@ namespace UnityEngine.EventSystems
         public static Vector2 ScreenPoint(GameObject go) { return go.transform.position; }
 
         /// <summary>Stand-in only: a finger goes down on the element at its position (or the given one): pointer-down.</summary>
-        public static PointerEventData Down(GameObject target, Vector2? position = null, int pointerId = 0)
+        public static PointerEventData Down(GameObject target, Vector2? position = null)
         {
             if (s_Held != null) Up();
             var at = position ?? ScreenPoint(target);
-            var data = new PointerEventData(EventSystem.current) { pointerId = pointerId, position = at, pressPosition = at, eligibleForClick = true };
-            data.pointerCurrentRaycast = new RaycastResult { gameObject = target, screenPosition = at };
+            var data = new PointerEventData(EventSystem.current) { position = at, eligibleForClick = true };
+            data.pointerCurrentRaycast = new RaycastResult { gameObject = target };
             data.pointerEnter = target;
             data.pointerPress = ExecuteHierarchy<IPointerDownHandler>(target, h => h.OnPointerDown(data)) ?? GetEventHandler<IPointerClickHandler>(target);
             data.pointerDrag = GetEventHandler<IDragHandler>(target);
@@ -52,10 +52,9 @@ namespace UnityEngine.EventSystems
         {
             var data = s_Held;
             if (data == null) return;
-            data.delta = position - data.position;
             data.position = position;
             var current = over ?? data.pointerCurrentRaycast.gameObject;
-            data.pointerCurrentRaycast = new RaycastResult { gameObject = current, screenPosition = position };
+            data.pointerCurrentRaycast = new RaycastResult { gameObject = current };
             data.pointerEnter = current;
             if (data.pointerDrag == null) return;
             if (!data.dragging)
@@ -77,7 +76,7 @@ namespace UnityEngine.EventSystems
             s_Held = null;
             if (over != null)
             {
-                data.pointerCurrentRaycast = new RaycastResult { gameObject = over, screenPosition = data.position };
+                data.pointerCurrentRaycast = new RaycastResult { gameObject = over };
                 data.pointerEnter = over;
             }
             var current = data.pointerCurrentRaycast.gameObject;
@@ -127,11 +126,11 @@ namespace UnityEngine.EventSystems
             foreach (var go in s_Targets)
             {
                 if (go == null || !go.activeInHierarchy) continue;
-                results.Add(new RaycastResult { gameObject = go, index = results.Count, screenPosition = eventData != null ? eventData.position : Vector2.zero });
+                results.Add(new RaycastResult { gameObject = go });
             }
         }
 
-        internal static bool IsOverGameObject(int pointerId)
+        internal static bool IsOverGameObject()
         {
             foreach (var go in s_Targets) if (go != null && go.activeInHierarchy) return true;
             return s_Held != null && s_Held.pointerEnter != null && s_Held.pointerEnter.activeInHierarchy;

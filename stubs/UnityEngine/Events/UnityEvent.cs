@@ -14,7 +14,6 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction call) { m_Listeners.Add(call); }
 
-
         public void Invoke()
         {
             foreach (var call in m_Listeners.ToArray()) call();
@@ -26,7 +25,6 @@ namespace UnityEngine.Events
         readonly List<UnityAction<T0>> m_Listeners = new List<UnityAction<T0>>();
 
         public void AddListener(UnityAction<T0> call) { m_Listeners.Add(call); }
-
 
         public void Invoke(T0 arg0)
         {
