@@ -10,8 +10,9 @@ using Xunit;
 namespace PririLix.Tests
 {
     /// <summary>
-    /// Puts the code's static state back to new before a test: the engine loop, PlayerPrefs (in a
-    /// folder of the test's own), the message channels and the static data holders.
+    /// Puts the code's static state back to new before a test: the engine loop, the simulated pointer,
+    /// the random sequence, PlayerPrefs (in a folder of the test's own), the message channels and the
+    /// static data holders, so a test does not depend on the tests that ran before it.
     /// </summary>
     public static class Fresh
     {
@@ -22,6 +23,8 @@ namespace PririLix.Tests
             var dir = Path.Combine(Path.GetTempPath(), "pririlix-tests", Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("PRIRILIX_DATA_PATH", dir);
             EngineLoop.Reset();
+            UnityEngine.EventSystems.PointerSimulator.Reset();
+            UnityEngine.Random.InitState(1);
             ResetStatics();
             return dir;
         }
