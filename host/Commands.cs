@@ -176,9 +176,9 @@ namespace PririLix.Host
                 var texts = panel.GetComponentsInChildren<Text>()
                     .Where(t => !string.IsNullOrEmpty(t.text))
                     .Select(t => t.text.Replace("\r", "").Replace("\n", " "));
-                // The panel's open windows (a window's script type is named Window...), which a player sees on top.
+                // The panel's open windows, which a player sees on top.
                 var windows = panel.GetComponentsInChildren<MonoBehaviour>()
-                    .Where(m => m.GetType().Name.StartsWith("Window") && m.gameObject != panel.gameObject)
+                    .Where(m => m.GetType().BaseType.IsGenericType && m.GetType().BaseType.GetGenericTypeDefinition() == typeof(BaseWindow<>))
                     .Select(m => m.GetType().Name).ToList();
                 output.WriteLine("  " + panel.GetType().Name + ": " + string.Join(" | ", texts)
                     + (windows.Count > 0 ? " [open: " + string.Join(", ", windows) + "]" : ""));
