@@ -156,8 +156,9 @@ namespace PririLix.Tests
         [Fact]
         public void ReachedLevelsPayTheirBonusGoldOnceAndGarageShowsTheCongratulation()
         {
-            // 7990 + 50 for one bot reaches level 4 (8000): the bonus gold of levels 2, 3 and 4, 10 + 15 + 15.
-            Battle.Start(user => user.Experience = 7990);
+            // Levels 2 and 3 and their 25 gold came in earlier runs; 7990 + 50 for one bot reaches level 4 (8000)
+            // and pays its 15 alone, in this fight only.
+            Battle.Start(user => { user.Level = 3; user.Experience = 7990; user.Gold = 25; });
             for (var fight = 1; fight <= 2; fight++)
             {
                 if (fight == 2) Game.Do("press ButtonReplay");

@@ -153,12 +153,13 @@ namespace PririLix.Core.Modules
             SettingsModule.User.Experience += QuantityOfBonusExperience;
             SettingsModule.User.Silver += QuantityOfBonusSilver;
 
+            var level = SettingsModule.User.Level;
             var isNewLevel = SettingsModule.SetNewLevel();
             if (isNewLevel)
             {
-                // All levels up to the current one are walked, and each level's gold is paid only
-                // once because of IsRewarded.
-                for (var i = 0; i < SettingsModule.User.Level; i++)
+                // The levels reached by this fight are walked, so each level's gold is paid only
+                // once, also after a restart, where IsRewarded (not saved) is false again.
+                for (var i = level; i < SettingsModule.User.Level; i++)
                 {
                     if (!SettingsModule.Levels[i].IsRewarded)
                     {
@@ -194,6 +195,9 @@ namespace PririLix.Core.Modules
 
                     Init();
                     StartCoroutine(StartWave());
+                    break;
+                case GameStates.LoadHangar:
+                    StopAllCoroutines();
                     break;
             }
         }

@@ -61,13 +61,14 @@ namespace PririLix.Core.Modules
         }
 
         /// <summary>
-        /// Same return rule as StopSound: null after the pool takes it back. The object must carry
-        /// a PoolUnit.
+        /// Same return rule as StopSound: null after the pool takes it back. An object without a
+        /// PoolUnit (a rocket of the salvo) is destroyed instead.
         /// </summary>
         public static GameObject Despawn(this GameObject obj)
         {
             if (obj != null)
             {
+                if (obj.GetComponent<PoolUnit>() == null) { UnityEngine.Object.Destroy(obj); return null; }
                 var result = obj.GetComponent<PoolUnit>().Pool.Despawn(obj);
                 return result ? null : obj;
             }
@@ -79,6 +80,7 @@ namespace PririLix.Core.Modules
         {
             if (obj != null)
             {
+                if (obj.GetComponent<PoolUnit>() == null) { UnityEngine.Object.Destroy(obj, timer); return; }
                 obj.GetComponent<PoolUnit>().Pool.Despawn(obj, timer, null);
             }
             else

@@ -165,13 +165,15 @@ namespace PririLix.Player.Modules
                 return;
             go.transform.SetParent(_ammoRoot.transform);
             go.layer = LayerMask.NameToLayer("PlayerProjectiles");
-            // One volley prefab can hold several rockets; each gets the speed before Init receives
-            // the damage.
+            // One volley prefab can hold several rockets; each flies on as its own shot, with the
+            // speed set before Init receives the damage, and the empty volley goes.
             foreach (var rocket in go.GetComponentsInChildren<Ammo>())
             {
+                rocket.transform.SetParent(_ammoRoot.transform);
                 rocket.Speed = speed;
                 rocket.Init(damage);
             }
+            Destroy(go);
         }
 
         private void OnMagneticWave(float value1, float value2)

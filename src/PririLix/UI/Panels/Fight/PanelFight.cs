@@ -253,11 +253,11 @@ namespace PririLix.UI.Panels.Fight
 
                 button.Postinitialize(User, slotRow);
 
-                // Boost 1 starts at once as a passive. Every other boost waits for a tap, and
-                // Clear keeps re-init from stacking handlers.
+                // Clear keeps re-init from stacking handlers. Boost 1 starts at once as a passive;
+                // every other boost waits for a tap.
+                button.Up.Clear();
                 if (slotRow.Boost.BoostID != 1)
                 {
-                    button.Up.Clear();
                     button.Up.Subscribe((eventData) =>
                     {
                         button.StartBoost();
@@ -305,7 +305,7 @@ namespace PririLix.UI.Panels.Fight
 			_rotationStick = GetElement<RotationStick>();
             _rotationStick.PostInitialize(0.3f, 1.0f);
 
-			_rotationStick.StickPointer.anchoredPosition = _rotationData = Vector2.zero;
+			_rotationStick.StickPointer.anchoredPosition = _rotationData = lastRotationData = Vector2.zero;
 			// The centre is stored with Screen.width added, which suits a stick anchored to the
 			// right edge; it is not read in this file.
 			_rotationStickCenter = new Vector2(Screen.width + _rotationStick.rectTransform.anchoredPosition.x,
