@@ -173,16 +173,26 @@ namespace PririLix.Host
             output.WriteLine("state " + PririLix.Messages.Main.GetCurrentGameState.Request() + ", control " + PririLix.Messages.Main.GetCurrentControlMode.Request());
             foreach (var panel in UnityEngine.Object.FindObjectsOfType<BasePanel>())
             {
+                // What the player sees: the texts of enabled Text components only.
                 var texts = panel.GetComponentsInChildren<Text>()
-                    .Where(t => !string.IsNullOrEmpty(t.text))
+                    .Where(t => t.enabled && !string.IsNullOrEmpty(t.text))
                     .Select(t => t.text.Replace("\r", "").Replace("\n", " "));
                 // The panel's open windows, which a player sees on top.
                 var windows = panel.GetComponentsInChildren<MonoBehaviour>()
                     .Where(m => m.GetType().BaseType.IsGenericType && m.GetType().BaseType.GetGenericTypeDefinition() == typeof(BaseWindow<>))
-                    .Select(m => m.GetType().Name).ToList();
+                    .ToList();
                 output.WriteLine("  " + panel.GetType().Name + ": " + string.Join(" | ", texts)
-                    + (windows.Count > 0 ? " [open: " + string.Join(", ", windows) + "]" : ""));
+                    + (windows.Count > 0 ? " [open: " + string.Join(", ", windows.Select(w => w.GetType().Name)) + "]" : ""));
+                var touch = Touchable(panel.transform, windows.Select(w => w.transform).ToList());
+                if (touch != "") output.WriteLine("    touch: " + touch);
+                foreach (var window in windows)
+                {
+                    touch = Touchable(window.transform, new List<Transform>());
+                    if (touch != "") output.WriteLine("    " + window.GetType().Name + " touch: " + touch);
+                }
             }
+            var fps = UnityEngine.Object.FindObjectOfType<FPSLabel>();
+            if (fps != null && fps.GetComponent<Text>().text != "") output.WriteLine(fps.GetComponent<Text>().text);
             var user = SettingsModule.User;
             output.WriteLine("level " + user.Level + ", gold " + user.Gold + ", silver " + user.Silver + ", experience " + user.Experience
                 + ", graphics " + user.Settings.QualityLevel + ", music " + user.Settings.MusicVolume.ToString(CultureInfo.InvariantCulture));
@@ -192,7 +202,33 @@ namespace PririLix.Host
             output.WriteLine("weapons " + string.Join(", ", robotRow.WeaponSlots.Select(s =>
                 s.SlotID + ":" + (!s.IsUnlock ? "locked" : s.Weapon == null || s.Weapon.WeaponID == 0 ? "empty" : s.Weapon.Name))));
             output.WriteLine("boosts " + string.Join(", ", robotRow.BoostSlots.Select(s =>
-                s.SlotID + ":" + (!s.IsUnlock ? "locked" : s.Boost == null || s.Boost.BoostID == 0 ? "empty" : s.Boost.Name + " x" + s.Boost.Quantity))));
+                s.SlotID + ":" + (!s.IsUnlock ? "locked" : s.Boost == null || s.Boost.BoostID == 0 ? "empty" : Current(user, s.Boost).Name + " x" + Current(user, s.Boost).Quantity))));
+        }
+
+        /// <summary>The user's current modification of a slot's boost, as the fight's slot button fetches it.</summary>
+        static Data.BoostRow Current(Data.UserData user, Data.BoostRow boost)
+        {
+            return user.Boosts.FirstOrDefault(b => b.BoostID == boost.BoostID && b.IsCurrentModification) ?? boost;
+        }
+
+        /// <summary>
+        /// The names that press, drag and slide take for the elements under the object (outside the given
+        /// windows) whose touches the game listens to, with the index range where there are several.
+        /// </summary>
+        static string Touchable(Transform under, List<Transform> windows)
+        {
+            var names = new List<string>();
+            foreach (var c in under.GetComponentsInChildren<Component>())
+            {
+                if (windows.Any(w => c.transform.IsChildOf(w))) continue;
+                string name = null;
+                if (c is Button || c is Slider) name = c.gameObject.name;
+                else if (c is MonoBehaviour && !(c is BasePanel) && c.GetType().GetFields().Any(f => f.FieldType.Namespace == "PririLix.Core" && f.FieldType.Name.StartsWith("Message")
+                             && !(bool)f.FieldType.GetMethod("IsEmpty").Invoke(f.GetValue(c), null)))
+                    name = c.GetType().Name;
+                if (name != null && !names.Contains(name)) names.Add(name);
+            }
+            return string.Join(", ", names.Select(n => { var count = Find(n).Count; return count > 1 ? n + " 1-" + count : n; }));
         }
     }
 }

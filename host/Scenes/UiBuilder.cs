@@ -30,6 +30,8 @@ namespace PririLix.Host
 
             // Sibling order is drawing order: the backdrop first, the loader and the fader on top.
             BuildPanels(root.transform);
+            // The frame counter on top, which shows only with MainModule.ShowFPS (--fps).
+            Node(root.transform, "FPSLabel", new Vector2(80f, 700f), new Vector2(140f, 30f), typeof(Text), typeof(FPSLabel));
             SetInspectorDefaults(root);
             return root;
         }

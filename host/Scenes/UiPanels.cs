@@ -237,6 +237,10 @@ namespace PririLix.Host
             Node(slot, "Icon", at, new Vector2(80f, 80f), typeof(Image));
             Node(slot, "Filler", at, new Vector2(100f, 100f), typeof(Image));
             foreach (var label in labels) Node(slot, label, at, new Vector2(100f, 30f), typeof(Text));
+            // The reload label's caption, hidden until the slot turns it on for a reload.
+            var reload = slot.Find("ReloadLabel").GetComponent<Text>();
+            reload.text = "RELOAD";
+            reload.enabled = false;
         }
 
         /// <summary>A segmented stat bar: its Name (the panel finds it by that), and ten segment Images under Divisions.</summary>
