@@ -191,8 +191,8 @@ namespace PririLix.Host
                     if (touch != "") output.WriteLine("    " + window.GetType().Name + " touch: " + touch);
                 }
             }
-            var fps = UnityEngine.Object.FindObjectOfType<FPSLabel>();
-            if (fps != null && fps.GetComponent<Text>().text != "") output.WriteLine(fps.GetComponent<Text>().text);
+            var fps = UnityEngine.Object.FindObjectOfType<FPSLabel>()?.GetComponent<Text>().text;
+            if (!string.IsNullOrEmpty(fps)) output.WriteLine(fps);
             var user = SettingsModule.User;
             output.WriteLine("level " + user.Level + ", gold " + user.Gold + ", silver " + user.Silver + ", experience " + user.Experience
                 + ", graphics " + user.Settings.QualityLevel + ", music " + user.Settings.MusicVolume.ToString(CultureInfo.InvariantCulture));
@@ -202,13 +202,14 @@ namespace PririLix.Host
             output.WriteLine("weapons " + string.Join(", ", robotRow.WeaponSlots.Select(s =>
                 s.SlotID + ":" + (!s.IsUnlock ? "locked" : s.Weapon == null || s.Weapon.WeaponID == 0 ? "empty" : s.Weapon.Name))));
             output.WriteLine("boosts " + string.Join(", ", robotRow.BoostSlots.Select(s =>
-                s.SlotID + ":" + (!s.IsUnlock ? "locked" : s.Boost == null || s.Boost.BoostID == 0 ? "empty" : Current(user, s.Boost).Name + " x" + Current(user, s.Boost).Quantity))));
+                s.SlotID + ":" + (!s.IsUnlock ? "locked" : s.Boost == null || s.Boost.BoostID == 0 ? "empty" : Current(user, s.Boost)))));
         }
 
-        /// <summary>The user's current modification of a slot's boost, as the fight's slot button fetches it.</summary>
-        static Data.BoostRow Current(Data.UserData user, Data.BoostRow boost)
+        /// <summary>The user's current modification of a slot's boost, as the fight's slot button fetches it: name and quantity.</summary>
+        static string Current(Data.UserData user, Data.BoostRow boost)
         {
-            return user.Boosts.FirstOrDefault(b => b.BoostID == boost.BoostID && b.IsCurrentModification) ?? boost;
+            var current = user.Boosts.FirstOrDefault(b => b.BoostID == boost.BoostID && b.IsCurrentModification) ?? boost;
+            return current.Name + " x" + current.Quantity;
         }
 
         /// <summary>

@@ -68,8 +68,9 @@ namespace PririLix.Core.Modules
         {
             if (obj != null)
             {
-                if (obj.GetComponent<PoolUnit>() == null) { UnityEngine.Object.Destroy(obj); return null; }
-                var result = obj.GetComponent<PoolUnit>().Pool.Despawn(obj);
+                var unit = obj.GetComponent<PoolUnit>();
+                if (unit == null) { UnityEngine.Object.Destroy(obj); return null; }
+                var result = unit.Pool.Despawn(obj);
                 return result ? null : obj;
             }
             LogModule.LogError("Despawn. Error! Object is null.");
@@ -80,8 +81,9 @@ namespace PririLix.Core.Modules
         {
             if (obj != null)
             {
-                if (obj.GetComponent<PoolUnit>() == null) { UnityEngine.Object.Destroy(obj, timer); return; }
-                obj.GetComponent<PoolUnit>().Pool.Despawn(obj, timer, null);
+                var unit = obj.GetComponent<PoolUnit>();
+                if (unit == null) { UnityEngine.Object.Destroy(obj, timer); return; }
+                unit.Pool.Despawn(obj, timer, null);
             }
             else
             {
