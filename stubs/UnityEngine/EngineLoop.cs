@@ -72,6 +72,7 @@ namespace UnityEngine
             s_SuppressAwake = 0;
             QuitRequested = false;
             Time.ResetClock();
+            Object.s_NextId = 1;
             SceneManager.s_Active = new Scene(-1, "");
             Input.ResetState();
         }

@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public class Object
     {
-        static int s_NextId = 1;
+        internal static int s_NextId = 1;
         [NoClone] internal int m_InstanceID = s_NextId++;
         [NoClone] internal bool m_Destroyed;
         [NoClone] string m_Name;

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using PririLix.Host;
 using UnityEngine;
 using Xunit;
 
@@ -22,6 +23,10 @@ namespace PririLix.Tests
         {
             var dir = Path.Combine(Path.GetTempPath(), "pririlix-tests", Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("PRIRILIX_DATA_PATH", dir);
+            // The assets that live for the whole run are made before the instance ids start again, as
+            // AIMotion seeds the random sequence with its id.
+            Wiring.BlankSprite("Blank");
+            Shader.Find("Standard");
             EngineLoop.Reset();
             UnityEngine.EventSystems.PointerSimulator.Reset();
             UnityEngine.Random.InitState(1);
