@@ -51,8 +51,9 @@ public class AIBoosts : MonoBehaviour
         {
             _motionModule.Stop();
             _MagneticWaveFreezeTimer.Start(freeze);
-            // A second wave before the first freeze ends replaces _sparks, and the earlier sparks
-            // are never destroyed.
+            // A second wave before the first freeze ends replaces _sparks, so the earlier sparks
+            // go first.
+            Destroy(_sparks);
             _sparks = Instantiate(
                 MagneticWaveSparks, 
                 this.transform.position + Vector3.up * 5,

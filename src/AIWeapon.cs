@@ -412,7 +412,7 @@ public class AIWeapon : MonoBehaviour
                     break;
             }
 
-            if (isCanFire)
+            if (isCanFire && !_isGamePause)
             {
                 // The seven yaw offsets spread the pellets from -6 to +6 degrees in 2-degree
                 // steps.
@@ -475,7 +475,7 @@ public class AIWeapon : MonoBehaviour
                     break;
             }
 
-            if (isCanFire)
+            if (isCanFire && !_isGamePause)
             {
                 sound.Play();
 
@@ -515,7 +515,7 @@ public class AIWeapon : MonoBehaviour
     {
         if (!On) return;
 
-        // Pausing silences sounds, but the coroutines keep running on scaled time.
+        // Pausing silences sounds; the coroutines keep running on scaled time but fire no new shots.
         _isGamePause = value;
 
         if (_audio1 != null) _audio1.Stop();

@@ -72,6 +72,7 @@ public class Ammo : MonoBehaviour
 		}
 		
 		Collider[] col = Physics.OverlapSphere(ImpactPosition.position, 0.7f);
+		bool isHit = false;
 
 		for (int i = 0; i < col.Length; i++)
 		{
@@ -105,6 +106,7 @@ public class Ammo : MonoBehaviour
 					}
 					// Every collider in the sphere that is on a target layer receives the damage.
 					Weapon.Damage.Send(col[i].gameObject, _damage);
+					isHit = true;
 				}
 				if (col[i].gameObject != null)
 				{
@@ -137,11 +139,15 @@ public class Ammo : MonoBehaviour
 
 								GameObject impact = UnitManager.Spawn(impactName, ImpactPosition.position, Quaternion.identity, true); 								impact.GetComponent<EffectsController>().StartEffects();
 							}
-
+							isHit = true;
 						}
 					}
 				}
 			}
+		}
+		// The projectile ends once, after the loop, and only when it met a target or an obstacle.
+		if (isHit)
+		{
 			if (Smoke != null)
 			{					
 				Smoke.SetParent(null);

@@ -29,8 +29,8 @@ public class Screenshotter : MonoBehaviour {
 		if (!isGrab) {
 			return;
 		}
-		// Health bars are hidden only after this frame has rendered and are not turned back on
-		// here.
+		// Health bars are hidden only after this frame has rendered and are turned back on once
+		// the capture is made.
 		healthBars = GameObject.FindGameObjectsWithTag("AIHealthBar");
 		foreach(GameObject healthBar in healthBars){
 			healthBar.SetActive(false);
@@ -43,6 +43,9 @@ public class Screenshotter : MonoBehaviour {
 		byte[] bytes = screenshot.EncodeToPNG();
 		// Frees the texture each time so repeated captures do not accumulate.
 		Destroy (screenshot);
+		foreach(GameObject healthBar in healthBars){
+			healthBar.SetActive(true);
+		}
 		isGrab=false;
 	}
 	

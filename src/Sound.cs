@@ -23,8 +23,8 @@ public class Sound : MonoBehaviour
             return;
         if (IsPlaying) return;
         PririLix.Messages.SoundPool.BeforeStopSound.Send(gameObject);
-        transform.position = transform.position;
-        transform.SetParent(transform);
+        transform.position = Pool.transform.position;
+        transform.SetParent(Pool.transform);
         gameObject.name = Pool.Prefab.name + "_(Inactive)";
         PririLix.Messages.SoundPool.StopSound.Send(gameObject);
         _isStarted = false;

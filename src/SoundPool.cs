@@ -7,8 +7,8 @@ using UnityEngine;
 using SoundPoolMessages = PririLix.Messages.SoundPool;
 
 /// <summary>
-/// Keeps a list of sound objects built from one prefab, hands out the first one not playing and
-/// renames each as "_(Active)" or "_(Inactive)" to show its state in the hierarchy.
+/// Keeps a list of sound objects built from one prefab, hands out the first one neither playing nor
+/// paused and renames each as "_(Active)" or "_(Inactive)" to show its state in the hierarchy.
 /// </summary>
 public class SoundPool : MonoBehaviour
 {
@@ -197,7 +197,7 @@ public class SoundPool : MonoBehaviour
                 yield return new WaitForSeconds(0.01f *crossfadeSpeed);
             }
 
-            // The old track is renamed but never stopped, so it keeps playing at zero volume.
+            SoundManager.CurrentMusic.Stop();
             SoundManager.CurrentMusic.gameObject.name = Prefab.name + "_(Inactive)";
             SoundManager.CurrentMusic = newMusic;
             SoundManager.CurrentMusic.gameObject.name = Prefab.name + "_(Active)";
@@ -268,7 +268,7 @@ public class SoundPool : MonoBehaviour
                 var _sound = sound.GetComponent<Sound>();
                 if (_sound != null)
                 {
-                    if (!_sound.IsPlaying)
+                    if (!_sound.IsPlaying && !_sound.IsPaused)
                     {
                         return sound;
                     }
