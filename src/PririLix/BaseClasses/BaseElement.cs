@@ -240,8 +240,8 @@ namespace PririLix.BaseClasses
                 Down.Send(eventData);
             }
 
-            // Double-click tracking runs even when the panel is locked, so DoubleClick can fire
-            // while Down is blocked.
+            // Double-click tracking runs even when the panel is locked, but DoubleClick is sent
+            // only where Down is.
             if (!isDoubleClick)
             {
                 isDoubleClick = true;
@@ -251,9 +251,12 @@ namespace PririLix.BaseClasses
             }
             else
             {
-                // The flag is not cleared here, so a third fast press fires DoubleClick again
-                // until the timer runs out.
-                DoubleClick.Send(eventData);
+                // The flag is cleared, so a third fast press starts a new pair.
+                isDoubleClick = false;
+                if (!IsPanelLock || isUnlockedButton)
+                {
+                    DoubleClick.Send(eventData);
+                }
             }
         }
 

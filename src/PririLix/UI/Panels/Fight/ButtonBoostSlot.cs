@@ -78,9 +78,8 @@ namespace PririLix.UI.Panels.Fight
             if (Slot.Boost.BoostID > 0)
             {
                 // Replaces the slot's boost with the user's current modification of that boost. If
-                // none exists Slot.Boost becomes null, isBlocked is not reset, and Update would
-                // throw on Slot.Boost.
-                Slot.Boost = _user.Boosts.FirstOrDefault(b => b.BoostID == Slot.Boost.BoostID && b.IsCurrentModification);
+                // none exists the slot keeps the boost it holds.
+                Slot.Boost = _user.Boosts.FirstOrDefault(b => b.BoostID == Slot.Boost.BoostID && b.IsCurrentModification) ?? Slot.Boost;
                 if (Slot.Boost != null)
                 {
                     isBlocked = false;
@@ -124,6 +123,7 @@ namespace PririLix.UI.Panels.Fight
 
                 normalSprite = GetSprite(SpriteType.Common_Transparent);
                 activeSprite = GetSprite(SpriteType.Common_Transparent);
+                icon.sprite = normalSprite;
                 filler.color = new Color(0.5f,0.5f,0.5f,0.5f);
             }
 

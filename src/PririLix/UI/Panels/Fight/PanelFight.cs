@@ -353,8 +353,7 @@ namespace PririLix.UI.Panels.Fight
                     Refresh();
 
                 });
-                // DoubleClick is not cleared first, so each re-init adds one more reload handler;
-                // ReloadWeapon's guard makes the extra ones harmless.
+                button.DoubleClick.Clear();
                 button.DoubleClick.Subscribe(evenData =>
                 {
                     button.ReloadWeapon();

@@ -261,6 +261,8 @@ namespace PririLix.UI.Panels.HangarSelectBody
             // on-screen order follows BodyID rather than list order.
             foreach (var button in buttons)
             {
+                // A button left without a body keeps its name and place.
+                if (button.Body == null) continue;
                 button.name = button.Body.Name;
                 button.transform.SetSiblingIndex(button.Body.BodyID);
             }

@@ -66,14 +66,15 @@ namespace PririLix.UI.Panels.HangarSelectBoosts
 			
 			// Swaps the held row for the user's current modification of the same boost, so level
 			// and count come from that row.
-			this.Boost = User.Boosts.FirstOrDefault(b => b.BoostID == Boost.BoostID && b.IsCurrentModification);
-			// With no current modification the error is logged and the icon, lock and texts keep
-			// their old values.
-			if (this.Boost == null)
+			var boost = User.Boosts.FirstOrDefault(b => b.BoostID == Boost.BoostID && b.IsCurrentModification);
+			// With no current modification the error is logged and the held boost, icon, lock and
+			// texts keep their old values.
+			if (boost == null)
 			{
                 LogModule.LogError("Ошибка получения буста кнопкой " + this.GetHashCode());
 				return;
 			}
+			this.Boost = boost;
 
 			this.BoostIcon.sprite = this.GetSprite();
 

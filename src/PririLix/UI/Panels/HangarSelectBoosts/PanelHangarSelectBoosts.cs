@@ -57,9 +57,9 @@ namespace PririLix.UI.Panels.HangarSelectBoosts
 
             if (!isInitialize) return;
 
-            // Reads User.Boost.Current before the null check below, so a null current boost fails
-            // here rather than skipping.
-            boostNameDescription.NameDescription.text = (User.Boost.Current.Name.ToUpper() + ". " + User.Boost.Current.Description);
+            // With no current boost the name and description keep their old text.
+            if (User.Boost.Current != null)
+                boostNameDescription.NameDescription.text = (User.Boost.Current.Name.ToUpper() + ". " + User.Boost.Current.Description);
 
             if (Bar1 != null) Bar1.gameObject.SetActive(false);
             if (Bar2 != null) Bar2.gameObject.SetActive(false);
@@ -277,8 +277,7 @@ namespace PririLix.UI.Panels.HangarSelectBoosts
 
             Bar1.Increase("Range", User.Boost.MaxValue1 * _maxValueMultiplier, User.Boost.Current.Value1, User.Boost.DiferenceValue1);
             Bar2.Increase("Freeze", User.Boost.MaxValue2 * _maxValueMultiplier, User.Boost.Current.Value2, User.Boost.DiferenceValue2);
-            // Unlike other boosts, this Reload bar uses Increase with the scaled max.
-            Bar3.Increase("Reload", User.Boost.MaxValue3 * _maxValueMultiplier, User.Boost.Current.Value3, User.Boost.DiferenceValue3);
+            Bar3.Decrease("Reload", User.Boost.MaxValue3, User.Boost.Current.Value3, User.Boost.DiferenceValue3);
             RefreshElements(3, true);
         }
 
@@ -668,10 +667,11 @@ namespace PririLix.UI.Panels.HangarSelectBoosts
                     LogModule.LogError("Ошибка! Нет свободной кнопки для буста.");
             }
 
-            // Runs over every button, including ones not bound in the loop above. Sibling order
+            // A button not bound in the loop above keeps its name and place. Sibling order
             // follows BoostID, so on-screen order matches boost ids.
             foreach (var button in buttons)
             {
+                if (button.Boost == null) continue;
                 button.name = button.Boost.Name;
                 button.transform.SetSiblingIndex(button.Boost.BoostID);
             }

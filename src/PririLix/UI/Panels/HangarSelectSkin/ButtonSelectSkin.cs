@@ -44,16 +44,16 @@ namespace PririLix.UI.Panels.HangarSelectSkin
 
             // Rebinds to the user's live skin row for the current robot with the same SkinID, so
             // state changed elsewhere shows up. If the robot changed, no row may match.
-            Skin = SettingsModule.User.Skins.FirstOrDefault(s =>
+            var skin = SettingsModule.User.Skins.FirstOrDefault(s =>
                 s.RobotID == SettingsModule.User.Robot.Current.RobotID && s.SkinID == Skin.SkinID);
 
-            // On no match Skin becomes null and the button stays as last drawn; a later Refresh
-            // would then throw on Skin.SkinID.
-            if (Skin == null)
+            // On no match the button keeps its skin and stays as last drawn.
+            if (skin == null)
             {
                 LogModule.LogError("Ошибка получения корпуса кнопкой " + GetHashCode());
                 return;
             }
+            Skin = skin;
 
             SkinName.color = Skin.IsActive ? ActiveColor : NormalColor;
 

@@ -79,8 +79,8 @@ namespace PririLix.UI.Panels.HangarSelectSkin
 
 
         /// <summary>
-        /// Binds buttons to skins by index. There must be at least as many skins for the robot as
-        /// buttons, or skins[i] throws.
+        /// Binds buttons to skins by index. Buttons beyond the robot's skins are logged and stay
+        /// unbound.
         /// </summary>
         private void SetButtonsList(IList<ButtonSelectSkin> buttons)
         {
@@ -93,7 +93,7 @@ namespace PririLix.UI.Panels.HangarSelectSkin
                 // this would then throw on it.
                 if(button == null) return;
 
-                if (i < buttons.Count)
+                if (i < skins.Count)
                 {
                     button.Postinitialize(skins[i]);
                     button.Up.Subscribe(btn =>
@@ -134,6 +134,8 @@ namespace PririLix.UI.Panels.HangarSelectSkin
 
             foreach (ButtonSelectSkin button in buttons)
             {
+                // A button left without a skin keeps its name and place.
+                if (button.Skin == null) continue;
                 button.name = button.Skin.Name;
                 // Orders buttons by SkinID, so IDs are expected to be within the sibling range of
                 // the container.

@@ -63,9 +63,10 @@ namespace PririLix.UI.Panels.HangarSelectWeapons {
             if (!isInitialized) return;
 
             // Re-reads the slot by SlotID from the current robot each refresh.
-            WeaponSlot = SettingsModule.User.Robot.Current.WeaponSlots.First(ws => ws.SlotID == WeaponSlot.SlotID);
+            var weaponSlot = SettingsModule.User.Robot.Current.WeaponSlots.FirstOrDefault(ws => ws.SlotID == WeaponSlot.SlotID);
 
-            if (WeaponSlot != null) {
+            if (weaponSlot != null) {
+                WeaponSlot = weaponSlot;
                 WeaponIcon.sprite = GetSprite();
 
                 SetIconSize();

@@ -284,6 +284,8 @@ namespace PririLix.UI.Panels.HangarSelectWeapons {
             // Sibling order follows WeaponID, so the list is sorted by weapon type whatever the
             // binding order.
             foreach (var button in buttons) {
+                // A button left without a weapon keeps its name and place.
+                if (button.Weapon == null) continue;
                 button.name = button.Weapon.Name;
                 button.transform.SetSiblingIndex(button.Weapon.WeaponID);
             }
