@@ -30,9 +30,9 @@ namespace PririLix.Boosts
 
             SpeedUp.Send(1f);
             DamageUp.Send(1f);
+            IsActive = false;
             if (slot.Boost.Quantity > 0)
             {
-                IsActive = false;
                 IsReload = true;
                 Timer.Start(slot.Boost.Value4);
             }

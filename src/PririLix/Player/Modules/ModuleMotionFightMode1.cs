@@ -31,9 +31,9 @@ namespace PririLix.Player.Modules
             if (model.MotionStickData.magnitude > 0f)
             {
                 var angle = Utils.AngleAroundAxis(Vector3.forward, new Vector3(model.MotionStickData.x, 0f, model.MotionStickData.y), Vector3.up);
-                // The stick angle is combined with the full camera rotation, so any camera pitch
-                // or roll is taken in as well.
-                var rot = Quaternion.Euler(0f, angle, 0f) * Quaternion.Euler(Messages.Camera.GetCameraEuler.Request());
+                // The stick angle is combined with the camera's heading only, so the body stays
+                // upright whatever the camera's pitch or roll.
+                var rot = Quaternion.Euler(0f, angle, 0f) * Quaternion.Euler(0f, Messages.Camera.GetCameraEuler.Request().y, 0f);
                 // BodyRotationSpeed is in degrees per second. Example: 90 turns at most 1.8
                 // degrees per 0.02 s step.
                 transform.rotation = Quaternion.RotateTowards(transform.rotation, rot, Time.deltaTime * BodyRotationSpeed);
@@ -44,7 +44,8 @@ namespace PririLix.Player.Modules
                 // body speed times model.SpeedMultiplier.
                 _rigidbody.MovePosition(transform.position + movePos);
 
-                if (_anim.IsPlaying("Walk"))
+                // A Walk still fading out under Idle is played again.
+                if (_anim.IsPlaying("Walk") && !_anim.IsPlaying("Idle"))
                 {
                     var st = _anim["Walk"];
                     // Walk playback follows move speed. Example: speed 6 and AnimCoeff 3 play Walk

@@ -40,7 +40,8 @@ namespace PririLix.Player.Modules
                 // step time.
                 transform.GetComponent<Rigidbody>().MovePosition(transform.position + movePos);
 
-                if (_anim.IsPlaying("Walk"))
+                // A Walk still fading out under Idle is played again.
+                if (_anim.IsPlaying("Walk") && !_anim.IsPlaying("Idle"))
                 {
                     var st = _anim["Walk"];
                     // An AnimCoeff of 0 makes the speed infinite and must be set in the inspector.

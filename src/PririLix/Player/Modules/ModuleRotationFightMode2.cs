@@ -77,7 +77,7 @@ namespace PririLix.Player.Modules
             Head.transform.position = new Vector3(this.transform.position.x, Head.transform.position.y, this.transform.position.z);
         }
 
-        private void FixedUpdate()
+        private void LateUpdate()
         {
             if (!this.enabled || !IsInitialized || isLockPanelFight || _isGameOver) return;
             Touch[] touches = Input.touches;
@@ -132,9 +132,8 @@ namespace PririLix.Player.Modules
 
                     Ray touchRaycast = Camera.main.ScreenPointToRay(t.position);
                     RaycastHit touchRayHit;
-                    // The return value is not checked; with no hit, touchRayHit.point stays at its
-                    // default.
-                    Physics.Raycast(touchRaycast, out touchRayHit);
+                    // With no hit (sky, or nothing under the finger) the head keeps its aim.
+                    if (!Physics.Raycast(touchRaycast, out touchRayHit)) return;
                     // The aim is measured from the active weapon slot, not the head, so the shot
                     // lines up with the barrel.
                     Quaternion lookRotation = Quaternion.LookRotation(touchRayHit.point - weaponSlot.position);
@@ -176,10 +175,16 @@ namespace PririLix.Player.Modules
         private void OnLockPanelFight(bool value)
         {
             if (!this.gameObject.activeSelf) return;
-            // While the fight panel is locked, touches are ignored and the marker is hidden.
+            // While the fight panel is locked, touches are ignored and the marker is hidden; a drag
+            // in progress ends as a release does.
             isLockPanelFight = value;
             if (dragObject != null)
                 dragObject.SetActive(false);
+            if (value && isCanDrag)
+            {
+                Messages.UI.RotationStickData.Send(new Vector2(0f, 0f));
+                isCanDrag = false;
+            }
         }
 
         private void OnPlayerDestroy()

@@ -274,8 +274,9 @@ namespace PririLix.Player.Modules
                         break;
                 }
 
-                // Other weapons fire a single shot on release unless they are reloading.
-                if (!isFire && !button.IsReloadWeapon && !button.IsReloadAmmo)
+                // Other weapons fire a single shot on release unless they are reloading or the game
+                // is paused.
+                if (!isFire && !_isGamePause && !button.IsReloadWeapon && !button.IsReloadAmmo)
                 {
                     isFire = true;
                     Fire();
@@ -286,6 +287,8 @@ namespace PririLix.Player.Modules
         private void OnGamePause(bool value)
         {
             _isGamePause = value;
+            // The loop sound starts again with the next frame that fires.
+            isPlaySound = false;
             if (_audio != null)
                 _audio.Stop();
         }
