@@ -60,6 +60,9 @@ namespace UnityEngine
         public static Touch[] touches { get { return (Touch[])s_Touches.Clone(); } }
         public static int touchCount { get { return s_Touches.Length; } }
 
+        /// <summary>No mouse is simulated: the pointer stays at the screen's origin.</summary>
+        public static Vector3 mousePosition { get { return Vector3.zero; } }
+
         public static bool GetKeyDown(KeyCode key) { return s_Down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return s_Up.Contains(key); }
 

@@ -139,8 +139,8 @@ namespace PririLix.Core
 
         public bool Equals(Data<T> other)
         {
-            // other must not be null, and a null Value of a reference type throws here.
-            return other.Value.Equals(Value);
+            // other must not be null; null values compare as equal to each other only.
+            return object.Equals(other.Value, Value);
         }
 
         public static bool operator ==(Data<T> a, Data<T> b)
@@ -151,7 +151,7 @@ namespace PririLix.Core
                 return false;
 
             // Compares stored values, so two distinct instances holding equal values are ==.
-            return a.Value.Equals(b.Value);
+            return object.Equals(a.Value, b.Value);
         }
 
         public static bool operator !=(Data<T> a, Data<T> b)
@@ -162,8 +162,8 @@ namespace PririLix.Core
         public override int GetHashCode()
         {
             // The hash follows the mutable value, so a Data must not change while it is a
-            // dictionary key.
-            return value.GetHashCode();
+            // dictionary key; a null value hashes as 0.
+            return value != null ? value.GetHashCode() : 0;
         }
 
         public override string ToString()

@@ -315,7 +315,8 @@ namespace PririLix.Data
 			public void PurchaseCancel(Action<Boolean> callback) {
 				try {
 					Current.IsPurchasing = false;
-					Activate(lastActiveBody, callback);
+					// A failed activation ends here, so the callback is called once.
+					Activate(lastActiveBody, activated => { if (!activated) throw new InvalidOperationException("Activation failed"); });
 
 					if (callback != null) {
 						callback(true);
@@ -575,6 +576,8 @@ namespace PririLix.Data
 						// modification.
 						int quantity = Current.Quantity;
 						Activate(Next);
+						// The previous modification gives its units up.
+						lastActiveBoost.Quantity = 0;
 						user.Gold -= Current.Price;
 						// Current now refers to the new modification, so the stock is copied onto
 						// it.
@@ -633,7 +636,7 @@ namespace PririLix.Data
 			public void PurchaseCancel(Action<Boolean> callback) {
 				try {
 					Current.IsPurchasing = false;
-					Activate(lastActiveBoost, callback);
+					Activate(lastActiveBoost);
 
 					if (callback != null) {
 						callback(true);
@@ -647,7 +650,7 @@ namespace PririLix.Data
 
 			public void PurchaseRequest(BoostRow _boost, Action<Boolean> callback) {
 				try {
-					Activate(_boost, callback);
+					Activate(_boost);
 					Current.IsPurchasing = true;
 
 					if (callback != null) {
@@ -884,7 +887,8 @@ namespace PririLix.Data
 			public void PurchaseCancel(Action<Boolean> callback) {
 				try {
 					Current.IsPurchasing = false;
-					Activate(lastActiveRobot, callback);
+					// A failed activation ends here, so the callback is called once.
+					Activate(lastActiveRobot, activated => { if (!activated) throw new InvalidOperationException("Activation failed"); });
 
 					if (callback != null) {
 						callback(true);
@@ -898,7 +902,8 @@ namespace PririLix.Data
 
 			public void PurchaseRequest(RobotRow robot, Action<Boolean> callback) {
 				try {
-					Activate(robot, callback);
+					// A failed activation ends here, so the callback is called once.
+					Activate(robot, activated => { if (!activated) throw new InvalidOperationException("Activation failed"); });
 					Current.IsPurchasing = true;
 
 					if (callback != null) {
@@ -984,7 +989,8 @@ namespace PririLix.Data
 			public void PurchaseCancel(Action<Boolean> callback) {
 				try {
 					Current.IsPurchasing = false;
-					Activate(lastActiveSkin, callback);
+					// A failed activation ends here, so the callback is called once.
+					Activate(lastActiveSkin, activated => { if (!activated) throw new InvalidOperationException("Activation failed"); });
 
 					if (callback != null) {
 						callback(true);
@@ -998,7 +1004,8 @@ namespace PririLix.Data
 
 			public void PurchaseRequest(SkinRow skin, Action<Boolean> callback) {
 				try {
-					Activate(skin, callback);
+					// A failed activation ends here, so the callback is called once.
+					Activate(skin, activated => { if (!activated) throw new InvalidOperationException("Activation failed"); });
 					Current.IsPurchasing = true;
 
 					if (callback != null) {
@@ -1241,7 +1248,7 @@ namespace PririLix.Data
 			public void PurchaseCancel(Action<Boolean> callback) {
 				try {
 					Current.IsPurchasing = false;
-					Activate(lastActiveWeapon, callback);
+					Activate(lastActiveWeapon);
 
 					if (callback != null) {
 						callback(true);
@@ -1255,7 +1262,7 @@ namespace PririLix.Data
 
 			public void PurchaseRequest(WeaponRow _weapon, Action<Boolean> callback) {
 				try {
-					Activate(_weapon, callback);
+					Activate(_weapon);
 					Current.IsPurchasing = true;
 
 					if (callback != null) {

@@ -45,7 +45,7 @@ namespace PririLix.Core.Modules
             _respawnes = GameObject.FindGameObjectsWithTag("AIRespawn").ToList();
             if (_aiRoot == null || _respawnes == null || _respawnes.Count == 0)
             {
-                LogModule.LogError("Ошибка инициализации волны " + _wave.Value.WaveID + ".");
+                LogModule.LogError("Ошибка инициализации волны " + _wave?.Value.WaveID + ".");
             }
             // Only waves with On set take part. Their order in the settings is the order they are
             // played.
@@ -194,7 +194,8 @@ namespace PririLix.Core.Modules
                     }
 
                     Init();
-                    StartCoroutine(StartWave());
+                    // With no wave switched on there is nothing to start.
+                    if (_wave != null) StartCoroutine(StartWave());
                     break;
                 case GameStates.LoadHangar:
                     StopAllCoroutines();

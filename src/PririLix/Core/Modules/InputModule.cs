@@ -10,8 +10,7 @@ namespace PririLix.Core.Modules
         #region Private data - Приватные данные
 
         /// <summary>
-        /// Filled by nothing in this file: MouseManager iterates it as is, so it stays empty unless
-        /// populated elsewhere and clicks reach no object.
+        /// Refilled by MouseManager's raycast at the mouse position each frame.
         /// </summary>
         private static readonly List<RaycastResult> clickObjects = new List<RaycastResult>();
         /// <summary>
@@ -50,6 +49,9 @@ namespace PririLix.Core.Modules
         /// </summary>
         private static void MouseManager ()
         {
+            pointerEventData.position = UnityEngine.Input.mousePosition;
+            EventSystem.current.RaycastAll(pointerEventData, clickObjects);
+
             if (UnityEngine.Input.GetButtonDown("Fire1"))
             {
                 UnityEngine.Debug.Log("Fire 1");

@@ -44,16 +44,17 @@ namespace PririLix.Core.Modules
         public static float GetLevelAmount()
         {
             // At the last level there is no next row, so the level is stepped back one to stay in
-            // range; this changes the stored profile, not only the returned value.
-            if (Levels.Count == User.Level)
+            // range; only the returned value is affected, not the stored profile.
+            var level = User.Level;
+            if (Levels.Count == level)
             {
-                User.Level--;
+                level--;
             }
-            var next = Levels[User.Level].Experience;
+            var next = Levels[level].Experience;
             // Level is 1-based: Levels[Level-1] is the current threshold and Levels[Level] the
             // next one, so Level must be at least 1.
-            var cur = User.Experience - Levels[User.Level - 1].Experience;
-            var pr = next - Levels[User.Level - 1].Experience;
+            var cur = User.Experience - Levels[level - 1].Experience;
+            var pr = next - Levels[level - 1].Experience;
             return (float)cur / pr;
         }
 
