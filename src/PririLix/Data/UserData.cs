@@ -13,6 +13,14 @@ namespace PririLix.Data
 	[XmlRoot("User")]
 	public class UserData : BaseRow
 	{
+		/// <summary>
+		/// Handed to an Activate that saves, from a purchase request or cancel: a failed activation
+		/// throws to that method's catch, so its own callback is called once.
+		/// </summary>
+		private static readonly Action<Boolean> FailIfNotActivated = activated => {
+			if (!activated) throw new InvalidOperationException("Activation failed");
+		};
+
 		[XmlAttribute("Level")]
 		public Int32 Level;
 
@@ -315,8 +323,7 @@ namespace PririLix.Data
 			public void PurchaseCancel(Action<Boolean> callback) {
 				try {
 					Current.IsPurchasing = false;
-					// A failed activation ends here, so the callback is called once.
-					Activate(lastActiveBody, activated => { if (!activated) throw new InvalidOperationException("Activation failed"); });
+					Activate(lastActiveBody, FailIfNotActivated);
 
 					if (callback != null) {
 						callback(true);
@@ -887,8 +894,7 @@ namespace PririLix.Data
 			public void PurchaseCancel(Action<Boolean> callback) {
 				try {
 					Current.IsPurchasing = false;
-					// A failed activation ends here, so the callback is called once.
-					Activate(lastActiveRobot, activated => { if (!activated) throw new InvalidOperationException("Activation failed"); });
+					Activate(lastActiveRobot, FailIfNotActivated);
 
 					if (callback != null) {
 						callback(true);
@@ -902,8 +908,7 @@ namespace PririLix.Data
 
 			public void PurchaseRequest(RobotRow robot, Action<Boolean> callback) {
 				try {
-					// A failed activation ends here, so the callback is called once.
-					Activate(robot, activated => { if (!activated) throw new InvalidOperationException("Activation failed"); });
+					Activate(robot, FailIfNotActivated);
 					Current.IsPurchasing = true;
 
 					if (callback != null) {
@@ -989,8 +994,7 @@ namespace PririLix.Data
 			public void PurchaseCancel(Action<Boolean> callback) {
 				try {
 					Current.IsPurchasing = false;
-					// A failed activation ends here, so the callback is called once.
-					Activate(lastActiveSkin, activated => { if (!activated) throw new InvalidOperationException("Activation failed"); });
+					Activate(lastActiveSkin, FailIfNotActivated);
 
 					if (callback != null) {
 						callback(true);
@@ -1004,8 +1008,7 @@ namespace PririLix.Data
 
 			public void PurchaseRequest(SkinRow skin, Action<Boolean> callback) {
 				try {
-					// A failed activation ends here, so the callback is called once.
-					Activate(skin, activated => { if (!activated) throw new InvalidOperationException("Activation failed"); });
+					Activate(skin, FailIfNotActivated);
 					Current.IsPurchasing = true;
 
 					if (callback != null) {
