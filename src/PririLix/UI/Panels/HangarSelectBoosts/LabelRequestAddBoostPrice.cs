@@ -28,9 +28,9 @@ namespace PririLix.UI.Panels.HangarSelectBoosts
 
 			// Icon centre goes half the text width plus the offset from the label centre, e.g. 60
 			// px text and offset 10 gives x = 40.
-			float iconGoldX = Price.preferredWidth / 2.0f + this.IconGoldOffset;
-			float iconGoldY = this.IconSilver.rectTransform.anchoredPosition.y;
-			this.IconSilver.rectTransform.anchoredPosition = new Vector2(iconGoldX, iconGoldY);
+			float iconSilverX = Price.preferredWidth / 2.0f + this.IconGoldOffset;
+			float iconSilverY = this.IconSilver.rectTransform.anchoredPosition.y;
+			this.IconSilver.rectTransform.anchoredPosition = new Vector2(iconSilverX, iconSilverY);
 		}
 
 		#endregion

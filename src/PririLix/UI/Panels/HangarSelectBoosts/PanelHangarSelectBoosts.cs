@@ -349,10 +349,9 @@ namespace PririLix.UI.Panels.HangarSelectBoosts
         private void RefreshWindowAddBoost()
         {
             var windowAddBoost = GetElement<WindowAddBoost>();
-            var message1 = "Buy " + boostQuantity + " boost?";
-            var message2 = (boostQuantity * User.Boost.Current.UnitPrice).ToString();
-            var count = boostQuantity;
-            windowAddBoost.Refresh(message1, message2, count);
+            var label = "Buy " + boostQuantity + " boost?";
+            var price = (boostQuantity * User.Boost.Current.UnitPrice).ToString();
+            windowAddBoost.Refresh(label, price, boostQuantity);
             windowAddBoost.On();
         }
 
@@ -596,7 +595,7 @@ namespace PririLix.UI.Panels.HangarSelectBoosts
 
                     button.Postinitialize(items[i]);
 
-                    button.Up.Subscribe((result) =>
+                    button.Up.Subscribe((btn) =>
                     {
                         // Clicking the active boost does nothing. An unlocked boost becomes
                         // active; a locked one opens the purchase dialog.

@@ -49,9 +49,9 @@ namespace PririLix.UI.Panels.HangarSelectGame
                 NamePriceLabel.GetComponent<RectTransform>().anchoredPosition = new Vector2(-140, 85);
                 // Unlike the purchase window, this adds the full text width and subtracts the
                 // label's x of 140. Text 40, icon 20 and offset 10 give 40 + 10 + 10 - 140 = -80.
-                float iconGoldPositionX = NamePriceLabel.preferredWidth + IconSilver.rectTransform.rect.width / 2f + IconGoldOffset - 140;
-                float iconGoldPositionY = IconSilver.rectTransform.anchoredPosition.y;
-                IconSilver.rectTransform.anchoredPosition = new Vector2(iconGoldPositionX, iconGoldPositionY);
+                float iconSilverPositionX = NamePriceLabel.preferredWidth + IconSilver.rectTransform.rect.width / 2f + IconGoldOffset - 140;
+                float iconSilverPositionY = IconSilver.rectTransform.anchoredPosition.y;
+                IconSilver.rectTransform.anchoredPosition = new Vector2(iconSilverPositionX, iconSilverPositionY);
                 IconSilver.gameObject.SetActive(true);
                 IconLock.SetActive(true);
                 ScoreTable.gameObject.SetActive(false);

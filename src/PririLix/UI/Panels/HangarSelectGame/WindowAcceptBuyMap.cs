@@ -27,9 +27,9 @@ namespace PririLix.UI.Panels.HangarSelectGame
             Price.text = SettingsModule.Map.Value.Price.ToString();
             // The icon centre sits half the text width, half the icon width and the offset to the
             // right. Text 60, icon 20 and offset 10 give x = 30 + 10 + 10 = 50.
-            float iconGoldPositionX = Price.preferredWidth / 2f  + IconSilver.rectTransform.rect.width / 2f + IconGoldOffset;
-            float iconGoldPositionY = IconSilver.rectTransform.anchoredPosition.y;
-            IconSilver.rectTransform.anchoredPosition = new Vector2(iconGoldPositionX, iconGoldPositionY);
+            float iconSilverPositionX = Price.preferredWidth / 2f  + IconSilver.rectTransform.rect.width / 2f + IconGoldOffset;
+            float iconSilverPositionY = IconSilver.rectTransform.anchoredPosition.y;
+            IconSilver.rectTransform.anchoredPosition = new Vector2(iconSilverPositionX, iconSilverPositionY);
         }
     }
 }

@@ -42,26 +42,26 @@ namespace PririLix.UI.Panels.Score
 			// Last() throws if the user has no scores. It shows the most recent run, not the best
 			// one.
 			YourScoreLabel.text = "Your score: " + SettingsModule.User.Score.Last().Points;
-			List<RowScore> list1 = TableRoot.GetComponentsInChildren<RowScore>().ToList();
+			List<RowScore> rows = TableRoot.GetComponentsInChildren<RowScore>().ToList();
 			// Top ten by points. The table needs at least as many RowScore children as there are
 			// entries.
-			List<ScoreRow> list2 = SettingsModule.User.Score.OrderByDescending(sc => sc.Points).Take(10).ToList();
-			for (int index = 0; index < list2.Count; ++index)
+			List<ScoreRow> scores = SettingsModule.User.Score.OrderByDescending(sc => sc.Points).Take(10).ToList();
+			for (int index = 0; index < scores.Count; ++index)
 			{
 				// Pads the rank to two digits: rank 1 shows as "01", while rank 10 stays "10".
 				if (index < 9)
 				{
-					list1[index].ScoreID.text = "0" + (index + 1);
+					rows[index].ScoreID.text = "0" + (index + 1);
 				}
 				else
 				{
-					list1[index].ScoreID.text = (index + 1).ToString();
+					rows[index].ScoreID.text = (index + 1).ToString();
 				}
 
-				list1[index].PlayerName.text = "Player";
-				list1[index].PlayerScore.text = list2[index].Points.ToString();
-				list1[index].Kills.text = list2[index].Killed.ToString();
-				list1[index].Waves.text = list2[index].Waves.ToString();
+				rows[index].PlayerName.text = "Player";
+				rows[index].PlayerScore.text = scores[index].Points.ToString();
+				rows[index].Kills.text = scores[index].Killed.ToString();
+				rows[index].Waves.text = scores[index].Waves.ToString();
 			}
 		}
 	}
