@@ -52,11 +52,11 @@ namespace PririLix.UI.Panels.Fight
 
             switch (Slot.Boost.BoostID)
             {
-                case 1: /* LazerSight*/    break;
-                case 2: /* MagneticWave */ MagneticWaveUpdate();   break;
-                case 3: /* RocketVolley */ RocketVolleyUpdate();   break;
-                case 4: /* Acceleration */ AccelerationUpdate();   break;
-                case 5: /* Mines        */ MinesUpdate();          break;
+                case (int)Id.Boost.Lasersight:    break;
+                case (int)Id.Boost.MagneticWave: MagneticWaveUpdate();   break;
+                case (int)Id.Boost.RocketVolley: RocketVolleyUpdate();   break;
+                case (int)Id.Boost.Acceleration: AccelerationUpdate();   break;
+                case (int)Id.Boost.Mines:        MinesUpdate();          break;
             }
         }
 
@@ -86,30 +86,30 @@ namespace PririLix.UI.Panels.Fight
                     
                     switch (Slot.Boost.BoostID)
                     {
-                        case 1: normalSprite = GetSprite(SpriteType.Boost_Normal_Lasersight);
+                        case (int)Id.Boost.Lasersight: normalSprite = GetSprite(SpriteType.Boost_Normal_Lasersight);
                                 activeSprite = GetSprite(SpriteType.Boost_Active_Lasersight); 
                                 break;
 
-                        case 2: normalSprite = GetSprite(SpriteType.Boost_Normal_MagneticWave);
+                        case (int)Id.Boost.MagneticWave: normalSprite = GetSprite(SpriteType.Boost_Normal_MagneticWave);
                                 activeSprite = GetSprite(SpriteType.Boost_Active_MagneticWave);
                                 // Each boost's static active and reload flags are cleared so a
                                 // previous fight's state does not carry into this slot.
                                 MagneticWave.IsReload = false;
                                 break;
 
-                        case 3: normalSprite = GetSprite(SpriteType.Boost_Normal_RocketVolley);
+                        case (int)Id.Boost.RocketVolley: normalSprite = GetSprite(SpriteType.Boost_Normal_RocketVolley);
                                 activeSprite = GetSprite(SpriteType.Boost_Active_RocketVolley);
                                 RocketVolley.IsActive = false;
                                 RocketVolley.IsReload = false; 
                                 break;
 
-                        case 4: normalSprite = GetSprite(SpriteType.Boost_Normal_SpeedUp);
+                        case (int)Id.Boost.Acceleration: normalSprite = GetSprite(SpriteType.Boost_Normal_SpeedUp);
                                 activeSprite = GetSprite(SpriteType.Boost_Active_SpeedUp);
                                 Acceleration.IsActive = false;
                                 Acceleration.IsReload = false;
                                 break;
 
-                        case 5: normalSprite = GetSprite(SpriteType.Boost_Normal_Mines);
+                        case (int)Id.Boost.Mines: normalSprite = GetSprite(SpriteType.Boost_Normal_Mines);
                                 activeSprite = GetSprite(SpriteType.Boost_Active_Mines);
                                 Mines.IsActive = false;
                                 Mines.IsReload = false;
@@ -141,7 +141,7 @@ namespace PririLix.UI.Panels.Fight
             {
                 // Lasersight (ID 1) keeps its normal look even while active; every other boost
                 // swaps to the larger active sprite and active colour.
-                if (Slot.Boost.BoostID != 1)
+                if (Slot.Boost.BoostID != (int)Id.Boost.Lasersight)
                 {
                     icon.sprite = activeSprite;
                     icon.rectTransform.sizeDelta = new Vector2(ActiveIconSize, ActiveIconSize);
@@ -168,19 +168,19 @@ namespace PririLix.UI.Panels.Fight
             {
                 // Lasersight shows no count; the other boosts show their remaining quantity, for
                 // example "x3".
-                case 1: quantityLabel.text = string.Empty;
+                case (int)Id.Boost.Lasersight: quantityLabel.text = string.Empty;
                     break;
 
-                case 2: quantityLabel.text = "x" + Slot.Boost.Quantity;
+                case (int)Id.Boost.MagneticWave: quantityLabel.text = "x" + Slot.Boost.Quantity;
                     break;
 
-                case 3: quantityLabel.text = "x" + Slot.Boost.Quantity;
+                case (int)Id.Boost.RocketVolley: quantityLabel.text = "x" + Slot.Boost.Quantity;
                     break;
 
-                case 4: quantityLabel.text = "x" + Slot.Boost.Quantity;
+                case (int)Id.Boost.Acceleration: quantityLabel.text = "x" + Slot.Boost.Quantity;
                     break;
 
-                case 5: quantityLabel.text = "x" + Slot.Boost.Quantity;
+                case (int)Id.Boost.Mines: quantityLabel.text = "x" + Slot.Boost.Quantity;
                     break;
             }
         }
@@ -192,11 +192,11 @@ namespace PririLix.UI.Panels.Fight
             {
                 // Lasersight is keyed by the current weapon slot ID rather than the user, unlike
                 // the other boosts.
-                case 1: Lasersight.Start(_user.WeaponSlot.Current.SlotID, Slot); break;
-                case 2: MagneticWave.Start(_user, Slot); break;
-                case 3: RocketVolley.Start(_user, Slot); break;
-                case 4: Acceleration.Start(_user, Slot); break;
-                case 5: Mines.Start(_user, Slot); break;
+                case (int)Id.Boost.Lasersight: Lasersight.Start(_user.WeaponSlot.Current.SlotID, Slot); break;
+                case (int)Id.Boost.MagneticWave: MagneticWave.Start(_user, Slot); break;
+                case (int)Id.Boost.RocketVolley: RocketVolley.Start(_user, Slot); break;
+                case (int)Id.Boost.Acceleration: Acceleration.Start(_user, Slot); break;
+                case (int)Id.Boost.Mines: Mines.Start(_user, Slot); break;
             }
         }
 

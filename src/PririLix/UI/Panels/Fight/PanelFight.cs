@@ -256,7 +256,7 @@ namespace PririLix.UI.Panels.Fight
                 // Clear keeps re-init from stacking handlers. Boost 1 starts at once as a passive;
                 // every other boost waits for a tap.
                 button.Up.Clear();
-                if (slotRow.Boost.BoostID != 1)
+                if (slotRow.Boost.BoostID != (int)Id.Boost.Lasersight)
                 {
                     button.Up.Subscribe((eventData) =>
                     {

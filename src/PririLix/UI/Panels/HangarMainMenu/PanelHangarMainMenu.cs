@@ -1,6 +1,7 @@
 using PririLix.BaseClasses;
 using PririLix.Core;
 using PririLix.Core.Modules;
+using PririLix.Core.Modules.Settings;
 
 using System;
 using System.Collections.Generic;
@@ -79,8 +80,8 @@ namespace PririLix.UI.Panels.HangarMainMenu
 			{
 				// Quality indices 0, 1 and 2 must exist in the project's quality settings; the
 				// same index is saved to the user settings.
-				QualitySettings.SetQualityLevel(0);
-				SettingsModule.User.Settings.QualityLevel = 0;
+				QualitySettings.SetQualityLevel((int)QualityLevel.Low);
+				SettingsModule.User.Settings.QualityLevel = (int)QualityLevel.Low;
 				SettingsModule.SaveUser();
 				buttonLowGraphic.Image.color = buttonLowGraphic.ActiveColor;
 				buttonMediumGraphic.Image.color = buttonMediumGraphic.NormalColor;
@@ -89,8 +90,8 @@ namespace PririLix.UI.Panels.HangarMainMenu
 
 			buttonMediumGraphic.Up.Subscribe(() =>
 			{
-				QualitySettings.SetQualityLevel(1);
-				SettingsModule.User.Settings.QualityLevel = 1;
+				QualitySettings.SetQualityLevel((int)QualityLevel.Medium);
+				SettingsModule.User.Settings.QualityLevel = (int)QualityLevel.Medium;
 				SettingsModule.SaveUser();
 				buttonLowGraphic.Image.color = buttonLowGraphic.NormalColor;
 				buttonMediumGraphic.Image.color = buttonMediumGraphic.ActiveColor;
@@ -99,8 +100,8 @@ namespace PririLix.UI.Panels.HangarMainMenu
 
 			buttonHighGraphic.Up.Subscribe(() =>
 			{
-				QualitySettings.SetQualityLevel(2);
-				SettingsModule.User.Settings.QualityLevel = 2;
+				QualitySettings.SetQualityLevel((int)QualityLevel.High);
+				SettingsModule.User.Settings.QualityLevel = (int)QualityLevel.High;
 				SettingsModule.SaveUser();
 				buttonLowGraphic.Image.color = buttonLowGraphic.NormalColor;
 				buttonMediumGraphic.Image.color = buttonMediumGraphic.NormalColor;
@@ -111,19 +112,19 @@ namespace PririLix.UI.Panels.HangarMainMenu
 			// colours unchanged.
 			switch (SettingsModule.User.Settings.QualityLevel)
 			{
-				case 0 :
+				case (int)QualityLevel.Low:
 					buttonLowGraphic.Image.color = buttonLowGraphic.ActiveColor;
 					buttonMediumGraphic.Image.color = buttonMediumGraphic.NormalColor;
 					buttonHighGraphic.Image.color = buttonHighGraphic.NormalColor;
 					break;
 
-				case 1:
+				case (int)QualityLevel.Medium:
 					buttonLowGraphic.Image.color = buttonLowGraphic.NormalColor;
 					buttonMediumGraphic.Image.color = buttonMediumGraphic.ActiveColor;
 					buttonHighGraphic.Image.color = buttonHighGraphic.NormalColor;
 					break;
 
-				case 2:
+				case (int)QualityLevel.High:
 					buttonLowGraphic.Image.color = buttonLowGraphic.NormalColor;
 					buttonMediumGraphic.Image.color = buttonMediumGraphic.NormalColor;
 					buttonHighGraphic.Image.color = buttonHighGraphic.ActiveColor;
