@@ -16,7 +16,7 @@ namespace PririLix.UI.Panels.Console
 		{
 			// Visibility is set once at Awake from the inspector flag On.
 			this.gameObject.SetActive(On);
-			ConsoleMessage.Subscribe(new System.Action<string>(this.OnConsoleMessage));
+			ConsoleMessage.Subscribe(this.OnConsoleMessage);
 		}
 
 		private void OnConsoleMessage(string message)

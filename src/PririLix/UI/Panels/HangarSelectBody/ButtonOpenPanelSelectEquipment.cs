@@ -1,11 +1,13 @@
+using PririLix.BaseClasses;
+
 namespace PririLix.UI.Panels.HangarSelectBody
 {
     /// <summary>
     /// Returns from body selection to the equipment panel, the same as Escape.
     /// </summary>
-    public class ButtonOpenPanelSelectEquipment : PririLix.BaseClasses.BaseNavigateButton<PririLix.UI.Panels.HangarSelectBody.PanelHangarSelectBody>
+    public class ButtonOpenPanelSelectEquipment : BaseNavigateButton<PanelHangarSelectBody>
     {
-        protected override void Initialize(PririLix.BaseClasses.BasePanel panel)
+        protected override void Initialize(BasePanel panel)
         {
             base.Initialize(panel);
             

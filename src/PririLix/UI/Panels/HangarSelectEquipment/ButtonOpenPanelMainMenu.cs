@@ -1,11 +1,13 @@
+using PririLix.BaseClasses;
+
 namespace PririLix.UI.Panels.HangarSelectEquipment
 {
     /// <summary>
     /// Returns from the equipment panel to the hangar main menu when pressed.
     /// </summary>
-    public class ButtonOpenPanelMainMenu : PririLix.BaseClasses.BaseNavigateButton<PririLix.UI.Panels.HangarSelectEquipment.PanelHangarSelectEquipment>
+    public class ButtonOpenPanelMainMenu : BaseNavigateButton<PanelHangarSelectEquipment>
     {
-        protected override void Initialize(PririLix.BaseClasses.BasePanel panel)
+        protected override void Initialize(BasePanel panel)
         {
             base.Initialize(panel);
 

@@ -1,11 +1,13 @@
+using PririLix.BaseClasses;
+
 namespace PririLix.UI.Panels.HangarSelectEquipment
 {
     /// <summary>
     /// Opens the boosts selection section by sending a game state.
     /// </summary>
-    public class ButtonOpenPanelSelectBoosts : PririLix.BaseClasses.BaseNavigateButton<PririLix.UI.Panels.HangarSelectEquipment.PanelHangarSelectEquipment>
+    public class ButtonOpenPanelSelectBoosts : BaseNavigateButton<PanelHangarSelectEquipment>
     {
-        protected override void Initialize(PririLix.BaseClasses.BasePanel panel)
+        protected override void Initialize(BasePanel panel)
         {
             base.Initialize(panel);
 

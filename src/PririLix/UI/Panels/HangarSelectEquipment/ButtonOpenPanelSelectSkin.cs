@@ -1,11 +1,13 @@
+using PririLix.BaseClasses;
+
 namespace PririLix.UI.Panels.HangarSelectEquipment
 {
     /// <summary>
     /// Opens the skin selection section by sending a game state.
     /// </summary>
-    public class ButtonOpenPanelSelectSkin : PririLix.BaseClasses.BaseNavigateButton<PririLix.UI.Panels.HangarSelectEquipment.PanelHangarSelectEquipment>
+    public class ButtonOpenPanelSelectSkin : BaseNavigateButton<PanelHangarSelectEquipment>
     {
-        protected override void Initialize(PririLix.BaseClasses.BasePanel panel)
+        protected override void Initialize(BasePanel panel)
         {
             base.Initialize(panel);
 

@@ -1,11 +1,13 @@
+using PririLix.BaseClasses;
+
 namespace PririLix.UI.Panels.HangarSelectGame
 {
     /// <summary>
     /// Steps to the previous map. The panel stops at the first one.
     /// </summary>
-    public class ButtonSelectMapLeftArrow : PririLix.BaseClasses.BaseNavigateButton<PririLix.UI.Panels.HangarSelectGame.PanelHangarSelectGame>
+    public class ButtonSelectMapLeftArrow : BaseNavigateButton<PanelHangarSelectGame>
     {
-        protected override void Initialize(PririLix.BaseClasses.BasePanel panel)
+        protected override void Initialize(BasePanel panel)
         {
             base.Initialize(panel);
             

@@ -1,11 +1,13 @@
+using PririLix.BaseClasses;
+
 namespace PririLix.UI.Panels.HangarSelectGame
 {
     /// <summary>
     /// Steps to the next map. The panel stops at the last one.
     /// </summary>
-    public class ButtonSelectMapRightArrow : PririLix.BaseClasses.BaseNavigateButton<PririLix.UI.Panels.HangarSelectGame.PanelHangarSelectGame>
+    public class ButtonSelectMapRightArrow : BaseNavigateButton<PanelHangarSelectGame>
     {
-        protected override void Initialize(PririLix.BaseClasses.BasePanel panel)
+        protected override void Initialize(BasePanel panel)
         {
             base.Initialize(panel);
             

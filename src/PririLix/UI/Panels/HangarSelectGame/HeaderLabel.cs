@@ -1,11 +1,13 @@
+using PririLix.BaseClasses;
+
 namespace PririLix.UI.Panels.HangarSelectGame
 {
     /// <summary>
     /// Marker element for the card header; it has no logic of its own.
     /// </summary>
-    public class HeaderLabel : PririLix.BaseClasses.BaseElement<PririLix.UI.Panels.HangarSelectGame.PanelHangarSelectGame>
+    public class HeaderLabel : BaseElement<PanelHangarSelectGame>
     {
-        protected override void Initialize(PririLix.BaseClasses.BasePanel panel)
+        protected override void Initialize(BasePanel panel)
         {
             base.Initialize(panel);
             

@@ -1,11 +1,13 @@
+using PririLix.BaseClasses;
+
 namespace PririLix.UI.Panels.HangarSelectGame
 {
     /// <summary>
     /// Marker element for the silver icon; it has no behaviour beyond initialization.
     /// </summary>
-    public class IconSilver : PririLix.BaseClasses.BaseElement<PririLix.UI.Panels.HangarSelectGame.PanelHangarSelectGame>
+    public class IconSilver : BaseElement<PanelHangarSelectGame>
     {
-        protected override void Initialize(PririLix.BaseClasses.BasePanel panel)
+        protected override void Initialize(BasePanel panel)
         {
             base.Initialize(panel);
             

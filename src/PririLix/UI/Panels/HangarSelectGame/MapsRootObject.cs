@@ -1,11 +1,13 @@
+using PririLix.BaseClasses;
+
 namespace PririLix.UI.Panels.HangarSelectGame
 {
     /// <summary>
     /// Parent of the ButtonGameMap cards that the panel collects at start.
     /// </summary>
-    public class MapsRootObject : PririLix.BaseClasses.BaseElement<PririLix.UI.Panels.HangarSelectGame.PanelHangarSelectGame>
+    public class MapsRootObject : BaseElement<PanelHangarSelectGame>
     {
-        protected override void Initialize(PririLix.BaseClasses.BasePanel panel)
+        protected override void Initialize(BasePanel panel)
         {
             base.Initialize(panel);
             
