@@ -104,13 +104,13 @@ public class AIWeapon : MonoBehaviour
         switch (weaponID)
         {
             case 1:
-                GameObject go = Instantiate(MachinegunPrefab, Slot1.transform.position, Slot1.transform.rotation) as GameObject;
+                GameObject machinegun = Instantiate(MachinegunPrefab, Slot1.transform.position, Slot1.transform.rotation) as GameObject;
 
-                if (go != null)
+                if (machinegun != null)
                 {
-                    go.transform.SetParent(Slot1.transform);
-                    _audio1 = go.GetComponent<AudioSource>();
-                    _gun1 = go.GetComponent<Gun>();
+                    machinegun.transform.SetParent(Slot1.transform);
+                    _audio1 = machinegun.GetComponent<AudioSource>();
+                    _gun1 = machinegun.GetComponent<Gun>();
                     // The firing coroutine starts before Init stores the damage values, but its
                     // first read of damage happens only after the next Update has set the fire
                     // flag, by which time they are set.
@@ -119,25 +119,25 @@ public class AIWeapon : MonoBehaviour
                 break;
 
             case 2:
-                GameObject go1 = Instantiate(ShotgunPrefab, Slot1.transform.position, Slot1.transform.rotation) as GameObject;
+                GameObject shotgun = Instantiate(ShotgunPrefab, Slot1.transform.position, Slot1.transform.rotation) as GameObject;
 
-                if (go1 != null)
+                if (shotgun != null)
                 {
-                    go1.transform.SetParent(Slot1.transform);
-                    _audio1 = go1.GetComponent<AudioSource>();
-                    _gun1 = go1.GetComponent<Gun>();
+                    shotgun.transform.SetParent(Slot1.transform);
+                    _audio1 = shotgun.GetComponent<AudioSource>();
+                    _gun1 = shotgun.GetComponent<Gun>();
                     _coroutins.Add(StartCoroutine(ShotgunFire(_gun1.AmmoStartPosition, 1)));
                 }
                 break;
 
             case 3:
-                GameObject go2 = Instantiate(RocketlauncherPrefab, Slot1.transform.position, Slot1.transform.rotation) as GameObject;
+                GameObject rocketlauncher = Instantiate(RocketlauncherPrefab, Slot1.transform.position, Slot1.transform.rotation) as GameObject;
 
-                if (go2 != null)
+                if (rocketlauncher != null)
                 {
-                    go2.transform.SetParent(Slot1.transform);
-                    _audio1 = go2.GetComponent<AudioSource>();
-                    _gun1 = go2.GetComponent<Gun>();
+                    rocketlauncher.transform.SetParent(Slot1.transform);
+                    _audio1 = rocketlauncher.GetComponent<AudioSource>();
+                    _gun1 = rocketlauncher.GetComponent<Gun>();
                     _coroutins.Add(StartCoroutine(RocketlauncherFire(_gun1.AmmoStartPosition, 1)));
                 }
                 break;
@@ -151,37 +151,37 @@ public class AIWeapon : MonoBehaviour
         switch (weaponID)
         {
             case 1:
-                GameObject go = Instantiate(MachinegunPrefab, Slot2.transform.position, Slot2.transform.rotation) as GameObject;
+                GameObject machinegun = Instantiate(MachinegunPrefab, Slot2.transform.position, Slot2.transform.rotation) as GameObject;
 
-                if (go != null)
+                if (machinegun != null)
                 {
-                    go.transform.SetParent(Slot2.transform);
-                    _audio2 = go.GetComponent<AudioSource>();
-                    _gun2 = go.GetComponent<Gun>();
+                    machinegun.transform.SetParent(Slot2.transform);
+                    _audio2 = machinegun.GetComponent<AudioSource>();
+                    _gun2 = machinegun.GetComponent<Gun>();
                     _coroutins.Add(StartCoroutine(MachinegunFire(_gun2.AmmoStartPosition, 2)));
                 }
                 break;
 
             case 2:
-                GameObject go1 = Instantiate(ShotgunPrefab, Slot2.transform.position, Slot2.transform.rotation) as GameObject;
+                GameObject shotgun = Instantiate(ShotgunPrefab, Slot2.transform.position, Slot2.transform.rotation) as GameObject;
 
-                if (go1 != null)
+                if (shotgun != null)
                 {
-                    go1.transform.SetParent(Slot2.transform);
-                    _audio2 = go1.GetComponent<AudioSource>();
-                    _gun2 = go1.GetComponent<Gun>();
+                    shotgun.transform.SetParent(Slot2.transform);
+                    _audio2 = shotgun.GetComponent<AudioSource>();
+                    _gun2 = shotgun.GetComponent<Gun>();
                     _coroutins.Add(StartCoroutine(ShotgunFire(_gun2.AmmoStartPosition, 2)));
                 }
                 break;
 
             case 3:
-                GameObject go2 = Instantiate(RocketlauncherPrefab, Slot2.transform.position, Slot2.transform.rotation) as GameObject;
+                GameObject rocketlauncher = Instantiate(RocketlauncherPrefab, Slot2.transform.position, Slot2.transform.rotation) as GameObject;
 
-                if (go2 != null)
+                if (rocketlauncher != null)
                 {
-                    go2.transform.SetParent(Slot2.transform);
-                    _audio2 = go2.GetComponent<AudioSource>();
-                    _gun2 = go2.GetComponent<Gun>();
+                    rocketlauncher.transform.SetParent(Slot2.transform);
+                    _audio2 = rocketlauncher.GetComponent<AudioSource>();
+                    _gun2 = rocketlauncher.GetComponent<Gun>();
                     _coroutins.Add(StartCoroutine(RocketlauncherFire(_gun2.AmmoStartPosition, 2)));
                 }
                 break;
@@ -195,37 +195,37 @@ public class AIWeapon : MonoBehaviour
         switch (weaponID)
         {
             case 1:
-                GameObject go = Instantiate(MachinegunPrefab, Slot3.transform.position, Slot3.transform.rotation) as GameObject;
+                GameObject machinegun = Instantiate(MachinegunPrefab, Slot3.transform.position, Slot3.transform.rotation) as GameObject;
 
-                if (go != null)
+                if (machinegun != null)
                 {
-                    go.transform.SetParent(Slot3.transform);
-                    _audio3 = go.GetComponent<AudioSource>();
-                    _gun3 = go.GetComponent<Gun>();
+                    machinegun.transform.SetParent(Slot3.transform);
+                    _audio3 = machinegun.GetComponent<AudioSource>();
+                    _gun3 = machinegun.GetComponent<Gun>();
                     _coroutins.Add(StartCoroutine(MachinegunFire(_gun3.AmmoStartPosition, 3)));
                 }
                 break;
 
             case 2:
-                GameObject go1 = Instantiate(ShotgunPrefab, Slot3.transform.position, Slot3.transform.rotation) as GameObject;
+                GameObject shotgun = Instantiate(ShotgunPrefab, Slot3.transform.position, Slot3.transform.rotation) as GameObject;
 
-                if (go1 != null)
+                if (shotgun != null)
                 {
-                    go1.transform.SetParent(Slot3.transform);
-                    _audio3 = go1.GetComponent<AudioSource>();
-                    _gun3 = go1.GetComponent<Gun>();
+                    shotgun.transform.SetParent(Slot3.transform);
+                    _audio3 = shotgun.GetComponent<AudioSource>();
+                    _gun3 = shotgun.GetComponent<Gun>();
                     _coroutins.Add(StartCoroutine(ShotgunFire(_gun3.AmmoStartPosition, 3)));
                 }
                 break;
 
             case 3:
-                GameObject go2 = Instantiate(RocketlauncherPrefab, Slot3.transform.position, Slot3.transform.rotation) as GameObject;
+                GameObject rocketlauncher = Instantiate(RocketlauncherPrefab, Slot3.transform.position, Slot3.transform.rotation) as GameObject;
 
-                if (go2 != null)
+                if (rocketlauncher != null)
                 {
-                    go2.transform.SetParent(Slot3.transform);
-                    _audio3 = go2.GetComponent<AudioSource>();
-                    _gun3 = go2.GetComponent<Gun>();
+                    rocketlauncher.transform.SetParent(Slot3.transform);
+                    _audio3 = rocketlauncher.GetComponent<AudioSource>();
+                    _gun3 = rocketlauncher.GetComponent<Gun>();
                     _coroutins.Add(StartCoroutine(RocketlauncherFire(_gun3.AmmoStartPosition, 3)));
                 }
                 break;
@@ -239,37 +239,37 @@ public class AIWeapon : MonoBehaviour
         switch (weaponID)
         {
             case 1:
-                GameObject go = Instantiate(MachinegunPrefab, Slot4.transform.position, Slot4.transform.rotation) as GameObject;
+                GameObject machinegun = Instantiate(MachinegunPrefab, Slot4.transform.position, Slot4.transform.rotation) as GameObject;
 
-                if (go != null)
+                if (machinegun != null)
                 {
-                    go.transform.SetParent(Slot4.transform);
-                    _audio4 = go.GetComponent<AudioSource>();
-                    _gun4 = go.GetComponent<Gun>();
+                    machinegun.transform.SetParent(Slot4.transform);
+                    _audio4 = machinegun.GetComponent<AudioSource>();
+                    _gun4 = machinegun.GetComponent<Gun>();
                     _coroutins.Add(StartCoroutine(MachinegunFire(_gun4.AmmoStartPosition, 4)));
                 }
                 break;
 
             case 2:
-                GameObject go1 = Instantiate(ShotgunPrefab, Slot4.transform.position, Slot4.transform.rotation) as GameObject;
+                GameObject shotgun = Instantiate(ShotgunPrefab, Slot4.transform.position, Slot4.transform.rotation) as GameObject;
 
-                if (go1 != null)
+                if (shotgun != null)
                 {
-                    go1.transform.SetParent(Slot4.transform);
-                    _audio4 = go1.GetComponent<AudioSource>();
-                    _gun4 = go1.GetComponent<Gun>();
+                    shotgun.transform.SetParent(Slot4.transform);
+                    _audio4 = shotgun.GetComponent<AudioSource>();
+                    _gun4 = shotgun.GetComponent<Gun>();
                     _coroutins.Add(StartCoroutine(ShotgunFire(_gun4.AmmoStartPosition, 4)));
                 }
                 break;
 
             case 3:
-                GameObject go2 = Instantiate(RocketlauncherPrefab, Slot4.transform.position, Slot4.transform.rotation) as GameObject;
+                GameObject rocketlauncher = Instantiate(RocketlauncherPrefab, Slot4.transform.position, Slot4.transform.rotation) as GameObject;
 
-                if (go2 != null)
+                if (rocketlauncher != null)
                 {
-                    go2.transform.SetParent(Slot4.transform);
-                    _audio4 = go2.GetComponent<AudioSource>();
-                    _gun4 = go2.GetComponent<Gun>();
+                    rocketlauncher.transform.SetParent(Slot4.transform);
+                    _audio4 = rocketlauncher.GetComponent<AudioSource>();
+                    _gun4 = rocketlauncher.GetComponent<Gun>();
                     _coroutins.Add(StartCoroutine(RocketlauncherFire(_gun4.AmmoStartPosition, 4)));
                 }
                 break;

@@ -111,8 +111,8 @@ public class Ammo : MonoBehaviour
 				if (col[i].gameObject != null)
 				{
 
-					Collider col2 = col[i].gameObject.GetComponent<Collider>();
-					if (col2 != null)
+					Collider objectCollider = col[i].gameObject.GetComponent<Collider>();
+					if (objectCollider != null)
 					{
 						// Obstacles get spark effects instead of pieces. Rockets use the same
 						// explosion for both.
