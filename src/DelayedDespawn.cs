@@ -8,9 +8,8 @@ public class DelayedDespawn : MonoBehaviour
 
     private void Start()
     {
-        int time = 1;
         // The timer is started with 1 here and advanced by frame time in Update.
-        _timer.Start(time);
+        _timer.Start(1);
     }
 
     private void Update()
