@@ -1,5 +1,6 @@
 using System.Collections;
 using PririLix.Core.Modules;
+using PririLix.Core.Modules.Settings;
 using UnityEngine;
 
 namespace PririLix.Effects.Explosions
@@ -14,7 +15,7 @@ namespace PririLix.Effects.Explosions
         void Start()
         {
             // At other quality levels the light keeps whatever enabled state the prefab gives it.
-            if (SettingsModule.User.Settings.QualityLevel == 2)
+            if (SettingsModule.User.Settings.QualityLevel == (int)QualityLevel.High)
             {
                 StartCoroutine(Flash());
             }
