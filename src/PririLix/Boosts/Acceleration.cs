@@ -46,8 +46,8 @@ namespace PririLix.Boosts
             // refused.
             user.Boost.Activate(slot.Boost);
 
-            var player = user.Boost.Current;
-            if (IsActive || IsReload || player.Quantity == 0)
+            var currentBoost = user.Boost.Current;
+            if (IsActive || IsReload || currentBoost.Quantity == 0)
             {
                 return;
             }

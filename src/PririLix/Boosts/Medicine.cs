@@ -41,8 +41,8 @@ namespace PririLix.Boosts
                 return;
             }
 
-            var player = user.Boost.Current;
-            if (player.Quantity == 0)
+            var currentBoost = user.Boost.Current;
+            if (currentBoost.Quantity == 0)
             {
                 return;
             }

@@ -37,8 +37,8 @@ namespace PririLix.Boosts
             // refused.
             user.Boost.Activate(slot.Boost);
 
-            var player = user.Boost.Current;
-            if (IsReload || player.Quantity == 0)
+            var currentBoost = user.Boost.Current;
+            if (IsReload || currentBoost.Quantity == 0)
             {
                 return;
             }

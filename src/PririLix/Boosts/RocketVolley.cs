@@ -38,8 +38,8 @@ namespace PririLix.Boosts
             // Activate runs before the guard, so this boost becomes current even when the use is
             // refused.
             user.Boost.Activate(slot.Boost);
-            var player = user.Boost.Current;
-            if (IsReload || player.Quantity == 0)
+            var currentBoost = user.Boost.Current;
+            if (IsReload || currentBoost.Quantity == 0)
             {
                 return;
             }
