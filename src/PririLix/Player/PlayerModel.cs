@@ -183,7 +183,7 @@ namespace PririLix.Player
                 // prefab leaves the current weapon in place.
                 Object.Destroy(Weapon1);
 
-                Weapon1 = Object.Instantiate(weapon1Prefab, WeaponSlot1.position, WeaponSlot1.rotation) as GameObject;
+                Weapon1 = Object.Instantiate(weapon1Prefab, WeaponSlot1.position, WeaponSlot1.rotation);
 
                 if (Weapon1 == null)
                 {
@@ -212,7 +212,7 @@ namespace PririLix.Player
 
                     Object.Destroy(Weapon1);
 
-                    Weapon1 = Object.Instantiate(weapon1Prefab, WeaponSlot1.position, WeaponSlot1.rotation) as GameObject;
+                    Weapon1 = Object.Instantiate(weapon1Prefab, WeaponSlot1.position, WeaponSlot1.rotation);
 
                     if (Weapon1 == null)
                     {
@@ -238,7 +238,7 @@ namespace PririLix.Player
 
                     Object.Destroy(Weapon2);
 
-                    Weapon2 = Object.Instantiate(weapon2Prefab, WeaponSlot2.position, WeaponSlot2.rotation) as GameObject;
+                    Weapon2 = Object.Instantiate(weapon2Prefab, WeaponSlot2.position, WeaponSlot2.rotation);
 
                     if (Weapon2 == null)
                     {
@@ -262,7 +262,7 @@ namespace PririLix.Player
 
                     Object.Destroy(Weapon3);
 
-                    Weapon3 = Object.Instantiate(weapon3Prefab, WeaponSlot3.position, WeaponSlot3.rotation) as GameObject;
+                    Weapon3 = Object.Instantiate(weapon3Prefab, WeaponSlot3.position, WeaponSlot3.rotation);
 
                     if (Weapon3 == null)
                     {
@@ -286,7 +286,7 @@ namespace PririLix.Player
 
                     Object.Destroy(Weapon4);
 
-                    Weapon4 = Object.Instantiate(weapon4Prefab, WeaponSlot4.position, WeaponSlot4.rotation) as GameObject;
+                    Weapon4 = Object.Instantiate(weapon4Prefab, WeaponSlot4.position, WeaponSlot4.rotation);
 
                     if (Weapon4 == null)
                     {

@@ -69,7 +69,7 @@ namespace PririLix.Player.Modules
                 var deltaAngle = 180f / (quantity - 1f);
                 // Dropped from 10 above the robot and 1.7 behind it, so mines fall behind the
                 // direction of travel.
-                var go = Instantiate(Messages.Resources.GetBoostPrefab.Request(2), startPos - transform.forward * 1.7f, transform.rotation) as GameObject;
+                var go = Instantiate(Messages.Resources.GetBoostPrefab.Request(2), startPos - transform.forward * 1.7f, transform.rotation);
                 if (go == null)
                     continue;
                 var boost = go.GetComponent<BoostMine>();
@@ -142,7 +142,7 @@ namespace PririLix.Player.Modules
                 return;
             // Health itself changes in ModuleDamage; this handler only shows the effect, parented
             // so it follows the robot.
-            var go = Instantiate(MedicineEffectPrefab, transform.position, Quaternion.Euler(new Vector3(-90f, 0f, 0f))) as GameObject;
+            var go = Instantiate(MedicineEffectPrefab, transform.position, Quaternion.Euler(new Vector3(-90f, 0f, 0f)));
             if (go != null)
                 go.transform.SetParent(transform);
         }
@@ -159,7 +159,7 @@ namespace PririLix.Player.Modules
             if (!gameObject.activeSelf)
                 return;
             var head = Messages.Player.GetPlayerHeadTransform.Request();
-            var go = Instantiate(Messages.Resources.GetBoostPrefab.Request(1), head.position + head.transform.forward * 5f, head.rotation) as GameObject;
+            var go = Instantiate(Messages.Resources.GetBoostPrefab.Request(1), head.position + head.transform.forward * 5f, head.rotation);
 
             if (go == null)
                 return;
@@ -180,7 +180,7 @@ namespace PririLix.Player.Modules
         {
             if (!gameObject.activeSelf)
                 return;
-            var go = Instantiate(MagneticWaveEffectPrefab, transform.position + new Vector3(0f, 0.5f, 0f), MagneticWaveEffectPrefab.transform.rotation) as GameObject;
+            var go = Instantiate(MagneticWaveEffectPrefab, transform.position + new Vector3(0f, 0.5f, 0f), MagneticWaveEffectPrefab.transform.rotation);
             if (go == null)
                 return;
             go.transform.SetParent(transform);

@@ -47,7 +47,7 @@ namespace PririLix.Player.Modules
             // space.
             if (dragObject == null)
             {
-                dragObject = Instantiate(AimPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+                dragObject = Instantiate(AimPrefab, Vector3.zero, Quaternion.identity);
                 // With no instantiated marker the rest of setup is skipped; the subscriptions
                 // above stay active.
                 if (dragObject == null) return;
