@@ -110,7 +110,7 @@ namespace PririLix.Player.Modules
                 case TouchPhase.Moved:
                     if (!isCanDrag) return;
                     // FirstOrDefault returns a zeroed Touch if that finger is no longer present.
-                    Touch t = touches.Where(touch2 => touch2.fingerId == touchID).FirstOrDefault();
+                    Touch t = touches.Where(candidate => candidate.fingerId == touchID).FirstOrDefault();
                     dragObject.transform.position = t.position;
                     // Slot 1 is the fallback when the selected slot id is not 1 to 4.
                     Transform weaponSlot = model.WeaponSlot1;

@@ -1,5 +1,6 @@
 using PririLix.Core.Common;
 using PririLix.Core.Modules;
+using PririLix.Core.Modules.Settings;
 using PririLix.UI.Panels.Fight;
 using PririLix.Tools;
 using PririLix.Weapons;
@@ -155,10 +156,10 @@ namespace PririLix.Player.Modules
             {
                 // Each projectile gets up to ±0.3 units of position jitter and ±1 degree of
                 // rotation jitter.
-                Vector3 vector3 = new Vector3(Random.Range(-0.3f, 0.3f), Random.Range(-0.3f, 0.3f), Random.Range(-0.3f, 0.3f));
+                Vector3 positionJitter = new Vector3(Random.Range(-0.3f, 0.3f), Random.Range(-0.3f, 0.3f), Random.Range(-0.3f, 0.3f));
                 Quaternion rot = Quaternion.Euler(new Vector3(Random.Range(-1f, 1f), Random.Range(-1f, 1f), Random.Range(-1f, 1f)));
 
-                GameObject ammo = UnitManager.Spawn(ammoID, startPosition + vector3, startRotation * rot, true);
+                GameObject ammo = UnitManager.Spawn(ammoID, startPosition + positionJitter, startRotation * rot, true);
                 // A failed spawn skips only that projectile; the shot is still counted below.
                 if (ammo == null) continue;
                 ammo.layer = LayerMask.NameToLayer("PlayerProjectiles");
@@ -170,7 +171,7 @@ namespace PririLix.Player.Modules
 
                 // Quality level 0 shows no muzzle flash; otherwise one flash coroutine starts per
                 // projectile.
-                if (SettingsModule.User.Settings.QualityLevel != 0)
+                if (SettingsModule.User.Settings.QualityLevel != (int)QualityLevel.Low)
                     StartCoroutine(FireFlash());
             }
             button.Shot();
