@@ -47,7 +47,7 @@ namespace PririLix.Player.Modules
             // space.
             if (dragObject == null)
             {
-                dragObject = Instantiate(AimPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+                dragObject = Instantiate(AimPrefab, Vector3.zero, Quaternion.identity);
                 // With no instantiated marker the rest of setup is skipped; the subscriptions
                 // above stay active.
                 if (dragObject == null) return;
@@ -110,7 +110,7 @@ namespace PririLix.Player.Modules
                 case TouchPhase.Moved:
                     if (!isCanDrag) return;
                     // FirstOrDefault returns a zeroed Touch if that finger is no longer present.
-                    Touch t = touches.Where(touch2 => touch2.fingerId == touchID).FirstOrDefault();
+                    Touch t = touches.Where(candidate => candidate.fingerId == touchID).FirstOrDefault();
                     dragObject.transform.position = t.position;
                     // Slot 1 is the fallback when the selected slot id is not 1 to 4.
                     Transform weaponSlot = model.WeaponSlot1;
