@@ -57,7 +57,7 @@ public class AIBoosts : MonoBehaviour
             _sparks = Instantiate(
                 MagneticWaveSparks, 
                 this.transform.position + Vector3.up * 5,
-                Quaternion.identity) as GameObject;
+                Quaternion.identity);
             if (_sparks == null)
             {
                 return;

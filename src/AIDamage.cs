@@ -65,26 +65,26 @@ public class AIDamage : MonoBehaviour
     {
 		// The floating HUD appears 11 units above the robot. It is skipped if the pool cannot
 		// supply one.
-		var FloatHUDgo = UnitManager.Spawn("Bot_FloatHUD",
+		var floatHUD = UnitManager.Spawn("Bot_FloatHUD",
             this.transform.position + new Vector3(0f, 11f, 0f),
             Quaternion.identity, true);
-        if (FloatHUDgo != null)
+        if (floatHUD != null)
         {
-            var exp = FloatHUDgo.GetComponent<FloatHUD>();
+            var exp = floatHUD.GetComponent<FloatHUD>();
             exp.Init(this.transform, Waves.GetBonusExperience.Request());
         }
 
         AI.AIDestroy.Send(this.gameObject, Waves.GetBonusPoints.Request());
 		
-		var SkinRobotAfterDestroy = PririLix.Messages.Resources.GetAIDestroyedRobotPrefab.Request(
+		var destroyedRobotPrefab = PririLix.Messages.Resources.GetAIDestroyedRobotPrefab.Request(
 			this.GetComponent<IdentifierRobot>().RobotID, 
 			this.GetComponent<IdentifierRobot>().BodyID);
-		if (SkinRobotAfterDestroy != null) {
+		if (destroyedRobotPrefab != null) {
 			// The wreck takes the robot's pose and skin. No wreck is made when there is no
 			// destroyed prefab for this robot and body.
-			var DestroyedRobot = Instantiate(SkinRobotAfterDestroy, this.transform.position, this.transform.rotation) as GameObject;
-			if (DestroyedRobot != null) {
-				DestroyedRobot.GetComponent<AISkinner>().Init(_skinID);
+			var destroyedRobot = Instantiate(destroyedRobotPrefab, this.transform.position, this.transform.rotation);
+			if (destroyedRobot != null) {
+				destroyedRobot.GetComponent<AISkinner>().Init(_skinID);
 			}
 		}
         DestroyRobot();

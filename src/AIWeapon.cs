@@ -104,7 +104,7 @@ public class AIWeapon : MonoBehaviour
         switch (weaponID)
         {
             case 1:
-                GameObject machinegun = Instantiate(MachinegunPrefab, Slot1.transform.position, Slot1.transform.rotation) as GameObject;
+                GameObject machinegun = Instantiate(MachinegunPrefab, Slot1.transform.position, Slot1.transform.rotation);
 
                 if (machinegun != null)
                 {
@@ -119,7 +119,7 @@ public class AIWeapon : MonoBehaviour
                 break;
 
             case 2:
-                GameObject shotgun = Instantiate(ShotgunPrefab, Slot1.transform.position, Slot1.transform.rotation) as GameObject;
+                GameObject shotgun = Instantiate(ShotgunPrefab, Slot1.transform.position, Slot1.transform.rotation);
 
                 if (shotgun != null)
                 {
@@ -131,7 +131,7 @@ public class AIWeapon : MonoBehaviour
                 break;
 
             case 3:
-                GameObject rocketlauncher = Instantiate(RocketlauncherPrefab, Slot1.transform.position, Slot1.transform.rotation) as GameObject;
+                GameObject rocketlauncher = Instantiate(RocketlauncherPrefab, Slot1.transform.position, Slot1.transform.rotation);
 
                 if (rocketlauncher != null)
                 {
@@ -151,7 +151,7 @@ public class AIWeapon : MonoBehaviour
         switch (weaponID)
         {
             case 1:
-                GameObject machinegun = Instantiate(MachinegunPrefab, Slot2.transform.position, Slot2.transform.rotation) as GameObject;
+                GameObject machinegun = Instantiate(MachinegunPrefab, Slot2.transform.position, Slot2.transform.rotation);
 
                 if (machinegun != null)
                 {
@@ -163,7 +163,7 @@ public class AIWeapon : MonoBehaviour
                 break;
 
             case 2:
-                GameObject shotgun = Instantiate(ShotgunPrefab, Slot2.transform.position, Slot2.transform.rotation) as GameObject;
+                GameObject shotgun = Instantiate(ShotgunPrefab, Slot2.transform.position, Slot2.transform.rotation);
 
                 if (shotgun != null)
                 {
@@ -175,7 +175,7 @@ public class AIWeapon : MonoBehaviour
                 break;
 
             case 3:
-                GameObject rocketlauncher = Instantiate(RocketlauncherPrefab, Slot2.transform.position, Slot2.transform.rotation) as GameObject;
+                GameObject rocketlauncher = Instantiate(RocketlauncherPrefab, Slot2.transform.position, Slot2.transform.rotation);
 
                 if (rocketlauncher != null)
                 {
@@ -195,7 +195,7 @@ public class AIWeapon : MonoBehaviour
         switch (weaponID)
         {
             case 1:
-                GameObject machinegun = Instantiate(MachinegunPrefab, Slot3.transform.position, Slot3.transform.rotation) as GameObject;
+                GameObject machinegun = Instantiate(MachinegunPrefab, Slot3.transform.position, Slot3.transform.rotation);
 
                 if (machinegun != null)
                 {
@@ -207,7 +207,7 @@ public class AIWeapon : MonoBehaviour
                 break;
 
             case 2:
-                GameObject shotgun = Instantiate(ShotgunPrefab, Slot3.transform.position, Slot3.transform.rotation) as GameObject;
+                GameObject shotgun = Instantiate(ShotgunPrefab, Slot3.transform.position, Slot3.transform.rotation);
 
                 if (shotgun != null)
                 {
@@ -219,7 +219,7 @@ public class AIWeapon : MonoBehaviour
                 break;
 
             case 3:
-                GameObject rocketlauncher = Instantiate(RocketlauncherPrefab, Slot3.transform.position, Slot3.transform.rotation) as GameObject;
+                GameObject rocketlauncher = Instantiate(RocketlauncherPrefab, Slot3.transform.position, Slot3.transform.rotation);
 
                 if (rocketlauncher != null)
                 {
@@ -239,7 +239,7 @@ public class AIWeapon : MonoBehaviour
         switch (weaponID)
         {
             case 1:
-                GameObject machinegun = Instantiate(MachinegunPrefab, Slot4.transform.position, Slot4.transform.rotation) as GameObject;
+                GameObject machinegun = Instantiate(MachinegunPrefab, Slot4.transform.position, Slot4.transform.rotation);
 
                 if (machinegun != null)
                 {
@@ -251,7 +251,7 @@ public class AIWeapon : MonoBehaviour
                 break;
 
             case 2:
-                GameObject shotgun = Instantiate(ShotgunPrefab, Slot4.transform.position, Slot4.transform.rotation) as GameObject;
+                GameObject shotgun = Instantiate(ShotgunPrefab, Slot4.transform.position, Slot4.transform.rotation);
 
                 if (shotgun != null)
                 {
@@ -263,7 +263,7 @@ public class AIWeapon : MonoBehaviour
                 break;
 
             case 3:
-                GameObject rocketlauncher = Instantiate(RocketlauncherPrefab, Slot4.transform.position, Slot4.transform.rotation) as GameObject;
+                GameObject rocketlauncher = Instantiate(RocketlauncherPrefab, Slot4.transform.position, Slot4.transform.rotation);
 
                 if (rocketlauncher != null)
                 {

@@ -41,25 +41,25 @@ public class SoundPool : MonoBehaviour
     private GameObject InstantiateObject()
     {
         // Spawned at the origin and parented under the pool; Play3DSound moves it before it plays.
-        var Sound = Instantiate(Prefab, Vector3.zero, Quaternion.identity) as GameObject;
-        if (Sound == null)
+        var soundObject = Instantiate(Prefab, Vector3.zero, Quaternion.identity);
+        if (soundObject == null)
         {
             return null;
         }
         
-        Sound.transform.SetParent(this.transform);
-        Sound.name = Prefab.name + "_(Inactive)";
-        var source = Sound.GetComponent<AudioSource>();
+        soundObject.transform.SetParent(this.transform);
+        soundObject.name = Prefab.name + "_(Inactive)";
+        var source = soundObject.GetComponent<AudioSource>();
         // The pool decides when a sound plays and whether it loops, so the prefab's own settings
         // are turned off here.
         source.playOnAwake = false;
         source.loop = false;
-        var _sound = Sound.AddComponent<Sound>();
-        _sound.Pool = this;
-        Sounds.Add(Sound);
+        var sound = soundObject.AddComponent<Sound>();
+        sound.Pool = this;
+        Sounds.Add(soundObject);
         // InPool counts every object the pool owns, playing or not.
         InPool = Sounds.Count;
-        return Sound;
+        return soundObject;
     }
 
     public void PlaySound(bool loop)

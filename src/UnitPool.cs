@@ -46,7 +46,7 @@ public class UnitPool : MonoBehaviour
 
     private GameObject InstantiateObject()
     {
-        var result = Instantiate(Prefab, Vector3.zero, Quaternion.identity) as GameObject;
+        var result = Instantiate(Prefab, Vector3.zero, Quaternion.identity);
         if (result == null)
         {
             return null;
