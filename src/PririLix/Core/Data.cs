@@ -147,7 +147,7 @@ namespace PririLix.Core
         {
             if (ReferenceEquals(a, b))
                 return true;
-            if ((object)null == (object)a || (object)null == (object)b)
+            if (null == (object)a || null == (object)b)
                 return false;
 
             // Compares stored values, so two distinct instances holding equal values are ==.

@@ -55,8 +55,7 @@ namespace PririLix.Core.Common
         {
             if (component != null)
             {
-                var result = GetModel(component.gameObject);
-                return result;
+                return GetModel(component.gameObject);
             }
             Debug.LogError("Don't pass null");
             return null;
@@ -67,8 +66,7 @@ namespace PririLix.Core.Common
             where T1 : Model<T1>, new()
         {
             // The sub-model is looked up, or created, on the same GameObject as this model.
-            var result = Model<T1>.GetModel((referenceObject.Target as GameObject));
-            return result;
+            return Model<T1>.GetModel(referenceObject.Target as GameObject);
         }
 
         [Getter]
@@ -77,7 +75,7 @@ namespace PririLix.Core.Common
         {
             // Dead entries are pruned on every lookup. Unity's overloaded == also treats destroyed
             // objects as null, even while the weak reference is still alive.
-            PririLix.Core.Common.Model<T>.Models.RemoveAll((T model) => 
+            Models.RemoveAll((T model) => 
             { 
                 var weakRef = model.referenceObject; 
                 return !weakRef.IsAlive || (weakRef.Target as Object) == null; 
@@ -85,7 +83,7 @@ namespace PririLix.Core.Common
 
             if (obj != null)
             {
-                return PririLix.Core.Common.Model<T>.Models.FirstOrDefault((T model) => model.referenceObject.IsAlive && (model.referenceObject.Target as GameObject) == obj);
+                return Models.FirstOrDefault((T model) => model.referenceObject.IsAlive && (model.referenceObject.Target as GameObject) == obj);
             }
             else
             {
@@ -120,32 +118,28 @@ namespace DalvoTra.Core
         public static T GetModel<T>(this GameObject obj)
             where T : Model<T>, new()
         {
-            var result = Model<T>.GetModel(obj);
-            return result;
+            return Model<T>.GetModel(obj);
         }
 
         [Getter]
         public static T GetModel<T>(this Component component)
             where T : Model<T>, new()
         {
-            var result = Model<T>.GetModel(component);
-            return result;
+            return Model<T>.GetModel(component);
         }
 
         [Getter]
         public static T TryGetModel<T>(this GameObject obj)
             where T : Model<T>, new()
         {
-            var result = Model<T>.TryGetModel(obj);
-            return result;
+            return Model<T>.TryGetModel(obj);
         }
 
         [Getter]
         public static T TryGetModel<T>(this Component component)
             where T : Model<T>, new()
         {
-            var result = Model<T>.TryGetModel(component);
-            return result;
+            return Model<T>.TryGetModel(component);
         }
     }
 }

@@ -114,7 +114,7 @@ namespace PririLix.Core.Modules
                 return;
             }
 
-            var robot = Instantiate(robotPrefab, GetSpawnPosition(), Quaternion.identity) as GameObject;
+            var robot = Instantiate(robotPrefab, GetSpawnPosition(), Quaternion.identity);
 
             if (robot == null)
             {

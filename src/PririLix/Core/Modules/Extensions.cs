@@ -14,8 +14,7 @@ namespace PririLix.Core.Modules
             if (obj != null)
             {
                 // Requires a Sound component with its Pool set; otherwise this throws.
-                var result = obj.GetComponent<Sound>().Pool.StopSound(obj);
-                return result ? null : obj;
+                return obj.GetComponent<Sound>().Pool.StopSound(obj) ? null : obj;
             }
             LogModule.LogError("Stop sound. Error! Sound object is null.");
             return null;
@@ -70,8 +69,7 @@ namespace PririLix.Core.Modules
             {
                 var unit = obj.GetComponent<PoolUnit>();
                 if (unit == null) { UnityEngine.Object.Destroy(obj); return null; }
-                var result = unit.Pool.Despawn(obj);
-                return result ? null : obj;
+                return unit.Pool.Despawn(obj) ? null : obj;
             }
             LogModule.LogError("Despawn. Error! Object is null.");
             return null;

@@ -243,7 +243,7 @@ namespace PririLix.Core.Modules
             // so the old object is still alive during the rest of this call.
             Destroy(_userRobot);
 
-            var userRobot = Instantiate(playerRobotPrefab, position, rotation) as GameObject;
+            var userRobot = Instantiate(playerRobotPrefab, position, rotation);
 
             if (userRobot == null)
             {
@@ -298,8 +298,7 @@ namespace PririLix.Core.Modules
             switch (newState)
             {
                 case GameStates.HangarLoaded:
-                    var enabled1 = InitializeHangar();
-                    if (enabled1)
+                    if (InitializeHangar())
                     {
                         // Greeting is shown only on the first hangar entry of the session.
                         if (!_isStarted)
@@ -325,8 +324,7 @@ namespace PririLix.Core.Modules
                     }
                     break;
                 case GameStates.FightLoaded:
-                    var enabled2 = InitializeFight();
-                    if (enabled2)
+                    if (InitializeFight())
                     {
                         _stateMachine.Change(GameStates.Fight);
                         _controlModeMachine.Change(ControlMode.Fight1);

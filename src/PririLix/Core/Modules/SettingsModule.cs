@@ -217,7 +217,7 @@ namespace PririLix.Core.Modules
             {
                 if (user != null) return user;
                 var userData = DataModule.GetData<UserData>("PririLix_User");
-                if ((userData?.IsActive ?? false))
+                if (userData?.IsActive ?? false)
                 {
                     user = userData;
                     UnityEngine.Debug.Log("Load User");
