@@ -219,8 +219,8 @@ namespace PririLix.Data
 				try {
 					lastActiveBody = user.Body.Current;
 
-					foreach (BodyRow ro in user.Robot.Bodies) {
-						ro.IsActive = (ro == _body);
+					foreach (BodyRow body in user.Robot.Bodies) {
+						body.IsActive = (body == _body);
 					}
 
 					// The robot's fitted body is kept in step with the active flag.
@@ -244,8 +244,8 @@ namespace PririLix.Data
 			public void Activate(BodyRow _body) {
 				lastActiveBody = user.Body.Current;
 
-				foreach (BodyRow ro in user.Robot.Bodies) {
-					ro.IsActive = (ro == _body);
+				foreach (BodyRow body in user.Robot.Bodies) {
+					body.IsActive = (body == _body);
 				}
 
 				user.Robot.Current.Body = _body;
@@ -420,8 +420,8 @@ namespace PririLix.Data
 			/// True when any boost is flagged active.
 			/// </summary>
 			public Boolean IsActive { get {
-					foreach (BoostRow Boost in user.Boosts) {
-						if (Boost.IsActive) {
+					foreach (BoostRow boost in user.Boosts) {
+						if (boost.IsActive) {
 							return true;
 						}
 					}
@@ -507,10 +507,10 @@ namespace PririLix.Data
 			/// Same rule as for bodies: same BoostID, ModificationLevel exactly one higher.
 			/// </summary>
 			public BoostRow Next { get {
-					foreach (BoostRow Boost in user.Boosts) {
-						if (Boost.BoostID == Current.BoostID) {
-							if (Boost.ModificationLevel == (Current.ModificationLevel + 1)) {
-								return Boost;
+					foreach (BoostRow boost in user.Boosts) {
+						if (boost.BoostID == Current.BoostID) {
+							if (boost.ModificationLevel == (Current.ModificationLevel + 1)) {
+								return boost;
 							}
 						}
 					}
@@ -525,8 +525,8 @@ namespace PririLix.Data
 				try {
 					lastActiveBoost = user.Boost.Current;
 
-					foreach (BoostRow Boost in user.Boosts) {
-						Boost.IsActive = (Boost == _boost);
+					foreach (BoostRow boost in user.Boosts) {
+						boost.IsActive = (boost == _boost);
 					}
 					
 					if (callback != null) {
@@ -542,8 +542,8 @@ namespace PririLix.Data
 			public void Activate(BoostRow _boost) {
 				lastActiveBoost = user.Boost.Current;
 
-				foreach (BoostRow Boost in user.Boosts) {
-					Boost.IsActive = (Boost == _boost);
+				foreach (BoostRow boost in user.Boosts) {
+					boost.IsActive = (boost == _boost);
 				}
 			}
 
@@ -591,9 +591,9 @@ namespace PririLix.Data
 						Current.Quantity = quantity;
 						Current.IsUnlock = true;
 
-						foreach (BoostRow Boost in user.Boosts) {
-							if (Boost.BoostID == Current.BoostID) {
-								Boost.IsCurrentModification = (Boost == Current);
+						foreach (BoostRow boost in user.Boosts) {
+							if (boost.BoostID == Current.BoostID) {
+								boost.IsCurrentModification = (boost == Current);
 							}
 						}
 
@@ -779,8 +779,8 @@ namespace PririLix.Data
 			/// </summary>
 			public void SetBoostToSlot(BoostSlotRow slot, Action<Boolean> callback) {
 				try {
-					if (((slot.Boost != user.Boost.Current))
-					&&  ((!user.Robot.Current.BoostSlots.Exists(s => s.Boost == user.Boost.Current)))) {
+					if ((slot.Boost != user.Boost.Current)
+					&&  (!user.Robot.Current.BoostSlots.Exists(s => s.Boost == user.Boost.Current))) {
 						slot.Boost = user.Boost.Current;
 					}
 
@@ -1032,9 +1032,9 @@ namespace PririLix.Data
 			public SubWeapon(UserData user) { this.user = user; }
 
 			public WeaponRow Current { get {
-					foreach (WeaponRow Weapon in user.Weapons) {
-						if (Weapon.IsActive) {
-							return Weapon;
+					foreach (WeaponRow weapon in user.Weapons) {
+						if (weapon.IsActive) {
+							return weapon;
 						}
 					}
 					return null;
@@ -1156,10 +1156,10 @@ namespace PririLix.Data
 			/// Same rule as for bodies: same WeaponID, ModificationLevel exactly one higher.
 			/// </summary>
 			public WeaponRow Next { get {
-					foreach (WeaponRow Weapon in user.Weapons) {
-						if (Weapon.WeaponID == Current.WeaponID) {
-							if (Weapon.ModificationLevel == (Current.ModificationLevel + 1)) {
-								return Weapon;
+					foreach (WeaponRow weapon in user.Weapons) {
+						if (weapon.WeaponID == Current.WeaponID) {
+							if (weapon.ModificationLevel == (Current.ModificationLevel + 1)) {
+								return weapon;
 							}
 						}
 					}
@@ -1170,8 +1170,8 @@ namespace PririLix.Data
 				try {
 					lastActiveWeapon = user.Weapon.Current;
 
-					foreach (WeaponRow Weapon in user.Weapons) {
-						Weapon.IsActive = (Weapon == _weapon);
+					foreach (WeaponRow weapon in user.Weapons) {
+						weapon.IsActive = (weapon == _weapon);
 					}
 					
 					if (callback != null) {
@@ -1187,8 +1187,8 @@ namespace PririLix.Data
 			public void Activate(WeaponRow _weapon) {
 				lastActiveWeapon = user.Weapon.Current;
 
-				foreach (WeaponRow Weapon in user.Weapons) {
-					Weapon.IsActive = (Weapon == _weapon);
+				foreach (WeaponRow weapon in user.Weapons) {
+					weapon.IsActive = (weapon == _weapon);
 				}
 			}
 
@@ -1203,9 +1203,9 @@ namespace PririLix.Data
 						user.Gold -= Current.Price;
 						Current.IsUnlock = true;
 
-						foreach (WeaponRow Weapon in user.Weapons) {
-							if (Weapon.WeaponID == Current.WeaponID) {
-								Weapon.IsCurrentModification = (Weapon == Current);
+						foreach (WeaponRow weapon in user.Weapons) {
+							if (weapon.WeaponID == Current.WeaponID) {
+								weapon.IsCurrentModification = (weapon == Current);
 							}
 						}
 

@@ -77,8 +77,8 @@ namespace PririLix.Core.Modules
                 yield return new WaitForSeconds(_wave.Value.PauseBeforeWave);
                 if (i == 0) Messages.Waves.StartWave.Send(_wave.Value.WaveID);
 
-                var botProfileID = Random.Range(0, _wave.Value.Bots.Count);
-                var botRow = _wave.Value.Bots[botProfileID];
+                var botIndex = Random.Range(0, _wave.Value.Bots.Count);
+                var botRow = _wave.Value.Bots[botIndex];
 
                 var botProfile = SettingsModule.BotProfiles.FirstOrDefault((bp) => bp.ProfileID == botRow.ProfileID);
 

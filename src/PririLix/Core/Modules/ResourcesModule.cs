@@ -127,7 +127,7 @@ namespace PririLix.Core.Modules
         private Sprite OnGetSprite(SpriteType type)
         {
             // If several containers share a type, the first one in the list is returned.
-            Sprite sprite = Sprites.Where(spriteContainers => spriteContainers.Type == type).Select(spriteContainers => spriteContainers.Sprite).FirstOrDefault();
+            Sprite sprite = Sprites.Where(spriteContainer => spriteContainer.Type == type).Select(spriteContainer => spriteContainer.Sprite).FirstOrDefault();
 
             if (sprite) return sprite;
             LogModule.LogError("Ошибка! Не найден спрайт: " + type);

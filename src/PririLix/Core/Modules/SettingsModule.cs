@@ -76,7 +76,7 @@ namespace PririLix.Core.Modules
             if (User.Level >= Levels.Count)
                 return false;
 
-            var o = false;
+            var levelChanged = false;
             for (var index = 0; index < Levels.Count; index++)
             {
                 if (User.Experience >= Levels[index].Experience)
@@ -84,11 +84,11 @@ namespace PririLix.Core.Modules
                     if (User.Level < index + 1)
                     {
                         User.Level = index + 1;
-                        o = true;
+                        levelChanged = true;
                     }
                 }
             }
-            return o;
+            return levelChanged;
         }
 
         /// <summary>
