@@ -65,13 +65,13 @@ public class SoundPool : MonoBehaviour
     public void PlaySound(bool loop)
     {
 
-        var Sound = GetFirstInactiveSound();
-        if (Sound != null)
+        var soundObject = GetFirstInactiveSound();
+        if (soundObject != null)
         {
-            SoundPoolMessages.BeforePlaySound.Send(Sound);
-                Sound.GetComponent<Sound>().Play(loop);
-                Sound.name = Prefab.name + "_(Active)";
-            SoundPoolMessages.PlaySound.Send(Sound);
+            SoundPoolMessages.BeforePlaySound.Send(soundObject);
+                soundObject.GetComponent<Sound>().Play(loop);
+                soundObject.name = Prefab.name + "_(Active)";
+            SoundPoolMessages.PlaySound.Send(soundObject);
             return;
         }
 
@@ -83,24 +83,24 @@ public class SoundPool : MonoBehaviour
         }
 
         // A new object is only created once every existing one is playing.
-        Sound = InstantiateObject();
-        SoundPoolMessages.BeforePlaySound.Send(Sound);
-        Sound.GetComponent<Sound>().Play(loop);
-            Sound.name = Prefab.name + "_(Active)";
-        SoundPoolMessages.PlaySound.Send(Sound);
+        soundObject = InstantiateObject();
+        SoundPoolMessages.BeforePlaySound.Send(soundObject);
+        soundObject.GetComponent<Sound>().Play(loop);
+            soundObject.name = Prefab.name + "_(Active)";
+        SoundPoolMessages.PlaySound.Send(soundObject);
     }
 
     public GameObject Play3DSound(Vector3 position, bool loop)
     {
-        var Sound = GetFirstInactiveSound();
-        if (Sound != null)
+        var soundObject = GetFirstInactiveSound();
+        if (soundObject != null)
         {
-            SoundPoolMessages.BeforePlaySound.Send(Sound);
-                Sound.transform.position = position;
-                Sound.GetComponent<Sound>().Play3D(loop);
-                Sound.name = Prefab.name + "_(Active)";
-            SoundPoolMessages.PlaySound.Send(Sound);
-            return Sound;
+            SoundPoolMessages.BeforePlaySound.Send(soundObject);
+                soundObject.transform.position = position;
+                soundObject.GetComponent<Sound>().Play3D(loop);
+                soundObject.name = Prefab.name + "_(Active)";
+            SoundPoolMessages.PlaySound.Send(soundObject);
+            return soundObject;
         }
 
         if (!IsAllowExpandPool)
@@ -108,14 +108,14 @@ public class SoundPool : MonoBehaviour
             return null;
         }
 
-        Sound = InstantiateObject();
-        SoundPoolMessages.BeforePlaySound.Send(Sound);
-            Sound.transform.position = position;
-            Sound.GetComponent<Sound>().Play3D(loop);
-            Sound.name = Prefab.name + "_(Active)";
-        SoundPoolMessages.PlaySound.Send(Sound);
+        soundObject = InstantiateObject();
+        SoundPoolMessages.BeforePlaySound.Send(soundObject);
+            soundObject.transform.position = position;
+            soundObject.GetComponent<Sound>().Play3D(loop);
+            soundObject.name = Prefab.name + "_(Active)";
+        SoundPoolMessages.PlaySound.Send(soundObject);
 
-        return Sound;
+        return soundObject;
     }
 
     public void Volume(float volume)
@@ -265,10 +265,10 @@ public class SoundPool : MonoBehaviour
             // never stop the search.
             if (sound != null)
             {
-                var _sound = sound.GetComponent<Sound>();
-                if (_sound != null)
+                var soundComponent = sound.GetComponent<Sound>();
+                if (soundComponent != null)
                 {
-                    if (!_sound.IsPlaying && !_sound.IsPaused)
+                    if (!soundComponent.IsPlaying && !soundComponent.IsPaused)
                     {
                         return sound;
                     }
