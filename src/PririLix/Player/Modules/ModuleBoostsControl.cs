@@ -176,7 +176,7 @@ namespace PririLix.Player.Modules
             Destroy(go);
         }
 
-        private void OnMagneticWave(float value1, float value2)
+        private void OnMagneticWave(float range, float freeze)
         {
             if (!gameObject.activeSelf)
                 return;

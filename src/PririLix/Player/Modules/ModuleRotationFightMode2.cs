@@ -110,8 +110,8 @@ namespace PririLix.Player.Modules
                 case TouchPhase.Moved:
                     if (!isCanDrag) return;
                     // FirstOrDefault returns a zeroed Touch if that finger is no longer present.
-                    Touch t = touches.Where(candidate => candidate.fingerId == touchID).FirstOrDefault();
-                    dragObject.transform.position = t.position;
+                    Touch dragTouch = touches.Where(candidate => candidate.fingerId == touchID).FirstOrDefault();
+                    dragObject.transform.position = dragTouch.position;
                     // Slot 1 is the fallback when the selected slot id is not 1 to 4.
                     Transform weaponSlot = model.WeaponSlot1;
                     switch (SettingsModule.User.WeaponSlot.Current.SlotID)
@@ -130,7 +130,7 @@ namespace PririLix.Player.Modules
                             break;
                     }
 
-                    Ray touchRaycast = Camera.main.ScreenPointToRay(t.position);
+                    Ray touchRaycast = Camera.main.ScreenPointToRay(dragTouch.position);
                     RaycastHit touchRayHit;
                     // With no hit (sky, or nothing under the finger) the head keeps its aim.
                     if (!Physics.Raycast(touchRaycast, out touchRayHit)) return;
