@@ -47,10 +47,9 @@ namespace PririLix.Player.Modules
                 // A Walk still fading out under Idle is played again.
                 if (_anim.IsPlaying("Walk") && !_anim.IsPlaying("Idle"))
                 {
-                    var st = _anim["Walk"];
                     // Walk playback follows move speed. Example: speed 6 and AnimCoeff 3 play Walk
                     // at double speed. AnimCoeff 0 gives infinity.
-                    st.speed = _speed / AnimCoeff;
+                    _anim["Walk"].speed = _speed / AnimCoeff;
                 }
                 else
                 {

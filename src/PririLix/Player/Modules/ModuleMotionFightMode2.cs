@@ -43,9 +43,8 @@ namespace PririLix.Player.Modules
                 // A Walk still fading out under Idle is played again.
                 if (_anim.IsPlaying("Walk") && !_anim.IsPlaying("Idle"))
                 {
-                    var st = _anim["Walk"];
                     // An AnimCoeff of 0 makes the speed infinite and must be set in the inspector.
-                    st.speed = _speed / AnimCoeff;
+                    _anim["Walk"].speed = _speed / AnimCoeff;
                 }
                 else
                 {

@@ -42,8 +42,7 @@ namespace PririLix.Player.Modules
             if (isStick)
             {
                 ButtonWeaponSlot button = Messages.UI.GetActiveButtonWeaponSlot.Request();
-                int weaponId = button.Slot.Weapon.WeaponID;
-                switch (weaponId)
+                switch (button.Slot.Weapon.WeaponID)
                 {
                     case 1:
                         // isFire is set before Fire, which returns early if it is false and clears
@@ -261,8 +260,7 @@ namespace PririLix.Player.Modules
             else
             {
                 isStick = false;
-                int weaponId = button.Slot.Weapon.WeaponID;
-                switch (weaponId)
+                switch (button.Slot.Weapon.WeaponID)
                 {
                     // Releasing weapon 1 only stops the stream and sound; it does not fire a final
                     // shot.
