@@ -61,7 +61,8 @@ public class Ammo : MonoBehaviour
 			// while the shell is hidden.
 			if(Smoke!=null)
 			{
-				Smoke.SetParent(null);				Smoke.GetComponent<ParticleEmitter>().emit = false;
+				Smoke.SetParent(null);
+				Smoke.GetComponent<ParticleEmitter>().emit = false;
 				gameObject.SetActive(false);
 				gameObject.Despawn(15f);
 			}
@@ -100,7 +101,8 @@ public class Ammo : MonoBehaviour
 
 						}
 
-						GameObject impact = UnitManager.Spawn(impactName, ImpactPosition.position, Quaternion.identity, true); 						impact.GetComponent<EffectsController>().StartEffects();
+						GameObject impact = UnitManager.Spawn(impactName, ImpactPosition.position, Quaternion.identity, true);
+						impact.GetComponent<EffectsController>().StartEffects();
 
 						
 					}
@@ -137,7 +139,8 @@ public class Ammo : MonoBehaviour
 
 								}
 
-								GameObject impact = UnitManager.Spawn(impactName, ImpactPosition.position, Quaternion.identity, true); 								impact.GetComponent<EffectsController>().StartEffects();
+								GameObject impact = UnitManager.Spawn(impactName, ImpactPosition.position, Quaternion.identity, true);
+								impact.GetComponent<EffectsController>().StartEffects();
 							}
 							isHit = true;
 						}
