@@ -70,8 +70,7 @@ public class AIDamage : MonoBehaviour
             Quaternion.identity, true);
         if (floatHUD != null)
         {
-            var exp = floatHUD.GetComponent<FloatHUD>();
-            exp.Init(this.transform, Waves.GetBonusExperience.Request());
+            floatHUD.GetComponent<FloatHUD>().Init(this.transform, Waves.GetBonusExperience.Request());
         }
 
         AI.AIDestroy.Send(this.gameObject, Waves.GetBonusPoints.Request());

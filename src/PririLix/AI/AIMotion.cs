@@ -9,8 +9,8 @@ namespace PririLix.AI
     /// player from wave PlayerVisibleOnWave on, and circles the player once within
     /// ManeuvringDistance.
     /// </summary>
-    [RequireComponent(typeof(UnityEngine.NavMeshAgent))]
-    [RequireComponent(typeof(UnityEngine.Animation))]
+    [RequireComponent(typeof(NavMeshAgent))]
+    [RequireComponent(typeof(Animation))]
     public class AIMotion : MonoBehaviour
     {
         #region Public fields
@@ -115,8 +115,7 @@ namespace PririLix.AI
                     _target = hit.position;
                     // The returned point has y forced to 0, while _target keeps the sampled
                     // height.
-                    Vector3 finalPosition = new Vector3(hit.position.x, 0f, hit.position.z);
-                    return finalPosition;
+                    return new Vector3(hit.position.x, 0f, hit.position.z);
                 }
             }
 
