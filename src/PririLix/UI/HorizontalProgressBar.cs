@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 
@@ -28,7 +29,7 @@ namespace PririLix.UI
 		public Sprite DecreaseedDivisionSprite;
 		public Sprite EmptyDivisionSprite;
 
-		private System.Collections.Generic.List<Image> divisions;
+		private List<Image> divisions;
 
 		/// <summary>
 		/// The sign of diferenceValue is ignored; the bar shows currentValue with its last

@@ -1,3 +1,4 @@
+using System;
 using PririLix.BaseClasses;
 using PririLix.Core.Common;
 using PririLix.Core.Modules;
@@ -44,7 +45,7 @@ namespace PririLix.UI.Panels.Girl
 			Gold.color -= new Color(0f, 0f, 0f, 0.04f);
 			// Only the girl image's alpha ends the fade; the other images fade at the same rate
 			// and reach zero together.
-			if (System.Math.Abs(Girl.color.a) < 0.0001f)
+			if (Math.Abs(Girl.color.a) < 0.0001f)
 			{
 				isLock = true;
 				// The pause flag is cleared so the fade cannot run again until On restarts the

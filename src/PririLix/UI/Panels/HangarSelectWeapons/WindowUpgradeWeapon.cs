@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using PririLix.BaseClasses;
@@ -25,7 +26,7 @@ namespace PririLix.UI.Panels.HangarSelectWeapons
 			base.On();
 
 			// Invariant culture keeps the number free of locale-specific separators.
-			this.Price.text = SettingsModule.User.Weapon.Next.Price.ToString(System.Globalization.CultureInfo.InvariantCulture);
+			this.Price.text = SettingsModule.User.Weapon.Next.Price.ToString(CultureInfo.InvariantCulture);
 
 			// Adds half the icon width too, so the icon's edge, not its centre, sits past the
 			// text: 80 px text, 20 px icon, offset 10 gives x = 40 + 10 + 10 = 60.
