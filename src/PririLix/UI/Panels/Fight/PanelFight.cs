@@ -283,7 +283,7 @@ namespace PririLix.UI.Panels.Fight
 			{
                 // The offset is measured from the stick's world position, so it is the same
                 // wherever the stick is anchored.
-                var dragPosition = Vector2.ClampMagnitude(eventData.position - (Vector2)(_motionStick.transform).position, maxDeltaPos);
+                var dragPosition = Vector2.ClampMagnitude(eventData.position - (Vector2)_motionStick.transform.position, maxDeltaPos);
                 _motionStick.StickPointer.anchoredPosition = _motionData = dragPosition;
             });
 			_motionStick.Down.Clear();
@@ -314,7 +314,7 @@ namespace PririLix.UI.Panels.Fight
 			_rotationStick.Drag.Clear();
 			_rotationStick.Drag.Subscribe(eventData =>
 			{
-                var dragPosition = Vector2.ClampMagnitude(eventData.position - (Vector2)(_rotationStick.transform).position, maxDeltaPos);
+                var dragPosition = Vector2.ClampMagnitude(eventData.position - (Vector2)_rotationStick.transform.position, maxDeltaPos);
                 _rotationStick.StickPointer.anchoredPosition = _rotationData = dragPosition;
 
             });

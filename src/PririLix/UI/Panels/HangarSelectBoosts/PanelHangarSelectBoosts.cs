@@ -59,7 +59,7 @@ namespace PririLix.UI.Panels.HangarSelectBoosts
 
             // With no current boost the name and description keep their old text.
             if (User.Boost.Current != null)
-                boostNameDescription.NameDescription.text = (User.Boost.Current.Name.ToUpper() + ". " + User.Boost.Current.Description);
+                boostNameDescription.NameDescription.text = User.Boost.Current.Name.ToUpper() + ". " + User.Boost.Current.Description;
 
             if (Bar1 != null) Bar1.gameObject.SetActive(false);
             if (Bar2 != null) Bar2.gameObject.SetActive(false);
