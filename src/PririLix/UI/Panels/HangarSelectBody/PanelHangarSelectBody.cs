@@ -198,23 +198,23 @@ namespace PririLix.UI.Panels.HangarSelectBody
         {
             var buttons = GetElements<ButtonSelectBody>();
             var bodies = User.Bodies.Where(b => b.RobotID == User.Robot.Current.RobotID && b.IsCurrentModification).ToList();
-            for (var b = 0; b < bodies.Count; b++)
+            for (var i = 0; i < bodies.Count; i++)
             {
-                if (b >= buttons.Count)
+                if (i >= buttons.Count)
                 {
                     LogModule.LogError("Ошибка! Нет свободной кнопки для корпуса.");
                     continue;
                 }
 
-                var button = buttons[b];
+                var button = buttons[i];
                 if (button == null)
                 {
                     return;
                 }
 
-                button.Postinitialize(bodies[b]);
+                button.Postinitialize(bodies[i]);
 
-                // Reads button.Body rather than bodies[b], so the handler sees the row that the
+                // Reads button.Body rather than bodies[i], so the handler sees the row that the
                 // button re-fetched on its last Refresh.
                 button.Up.Subscribe(btn => {
                     // Clicking the active body does nothing.
