@@ -538,7 +538,7 @@ namespace PririLix.Core.Modules
                 _boostSLots.Add(new BoostSlotRow
                 {
                     SlotID = 1 , 
-                    Boost = Boosts.First(b => b.BoostID == 1),
+                    Boost = Boosts.First(b => b.BoostID == (int)Id.Boost.Lasersight),
                     Price = 0,
                     IsActive = true,
                     IsUnlock = true ,

@@ -1,6 +1,7 @@
 using System.Linq;
 using PririLix.Core;
 using PririLix.Core.Common;
+using PririLix.Core.Modules.Settings;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.Rendering;
@@ -255,14 +256,14 @@ namespace PririLix.Core.Modules
             foreach (var renderer in userRobot.GetComponentsInChildren<MeshRenderer>())
                 switch (SettingsModule.User.Settings.QualityLevel)
                 {
-                    case 0:
+                    case (int)QualityLevel.Low:
                         renderer.shadowCastingMode = ShadowCastingMode.Off;
                         renderer.receiveShadows = false;
                         renderer.useLightProbes = true;
                         renderer.reflectionProbeUsage = ReflectionProbeUsage.Off;
                         break;
-                    case 1:
-                    case 2:
+                    case (int)QualityLevel.Medium:
+                    case (int)QualityLevel.High:
                         renderer.shadowCastingMode = ShadowCastingMode.On;
                         renderer.receiveShadows = false;
                         renderer.useLightProbes = false;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using PririLix.Core.Modules.Settings;
 using PririLix.Data;
 
 namespace PririLix.Core.Modules
@@ -165,7 +166,7 @@ namespace PririLix.Core.Modules
                     new BoostSlotRow()
                     {
                         SlotID = 1,
-                        Boost = user.Boosts.First(w => w.BoostID == 1),
+                        Boost = user.Boosts.First(w => w.BoostID == (int)Id.Boost.Lasersight),
                         Price = 0,
                         IsActive = true,
                         IsUnlock = true,
@@ -201,7 +202,7 @@ namespace PririLix.Core.Modules
                 };
                 robot.Skin = user.Skins.First(s => s.RobotID == robot.RobotID && s.SkinID == 1);
             }
-            user.Settings.QualityLevel = 1;
+            user.Settings.QualityLevel = (int)QualityLevel.Medium;
             user.Settings.MusicVolume = 0.5f;
 
             return user;
