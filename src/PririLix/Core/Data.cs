@@ -104,14 +104,14 @@ namespace PririLix.Core
             var oldValue = value;
             // Moves the Update subscription from the old item to the new one, so only the stored
             // item can raise Change.
-            var oldComparable = oldValue as IDataItem<T>;
+            var oldItem = oldValue as IDataItem<T>;
 
-            if (oldComparable != null)
-                oldComparable.Update.Unscribe(Change);
-            var comparable = newValue as IDataItem<T>;
+            if (oldItem != null)
+                oldItem.Update.Unscribe(Change);
+            var newItem = newValue as IDataItem<T>;
 
-            if (comparable != null)
-                comparable.Update.Subscribe(Change);
+            if (newItem != null)
+                newItem.Update.Subscribe(Change);
 
             value = newValue;
 

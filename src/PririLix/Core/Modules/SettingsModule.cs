@@ -55,8 +55,8 @@ namespace PririLix.Core.Modules
             // Level is 1-based: Levels[Level-1] is the current threshold and Levels[Level] the
             // next one, so Level must be at least 1.
             var cur = User.Experience - Levels[level - 1].Experience;
-            var pr = next - Levels[level - 1].Experience;
-            return (float)cur / pr;
+            var range = next - Levels[level - 1].Experience;
+            return (float)cur / range;
         }
 
         /// <summary>
@@ -166,7 +166,7 @@ namespace PririLix.Core.Modules
                     new BoostSlotRow()
                     {
                         SlotID = 1,
-                        Boost = user.Boosts.First(w => w.BoostID == (int)Id.Boost.Lasersight),
+                        Boost = user.Boosts.First(b => b.BoostID == (int)Id.Boost.Lasersight),
                         Price = 0,
                         IsActive = true,
                         IsUnlock = true,
