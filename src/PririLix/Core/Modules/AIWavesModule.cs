@@ -97,9 +97,7 @@ namespace PririLix.Core.Modules
                 var position = _respawnes[Random.Range(0, _respawnes.Count)].transform.position;
                 // The spawn point is offset by -10..9 on x and z, because the integer Random.Range
                 // excludes its max. The height is forced to 0.
-                position = new Vector3(position.x + Random.Range(-10, 10), 0f, position.z + Random.Range(-10, 10));
-
-                return position;
+                return new Vector3(position.x + Random.Range(-10, 10), 0f, position.z + Random.Range(-10, 10));
             }
             return Vector3.zero;
         }
